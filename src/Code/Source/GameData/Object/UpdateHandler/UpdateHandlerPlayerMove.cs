@@ -1,0 +1,331 @@
+using System;
+using PSSRockBoshers.GameData.Room;
+using Sce.PlayStation.Core;
+using Sce.PlayStation.Core.Input;
+
+
+namespace PSSRockBoshers.GameData.Object
+{
+    public class UpdateHandlerPlayerMove : IUpdateHandler
+    {
+        public void init(RoomObjectInstance roomObjInst)
+        {
+            roomObjInst.Face = Direction.Directions.Up;
+
+            // Animation variables
+            roomObjInst.updateHandlerFrameNumber = 0;
+            roomObjInst.updateHandlerResidualSpeed = 0.0f;
+            roomObjInst.ObjectInst.CurrentStateInst.SpriteDefInst.Animating = false;
+            roomObjInst.ObjectInst.CurrentStateInst.SpriteDefInst.SpriteFrame(0, 0);
+        }
+
+        public void handleUpdate(RoomObjectInstance roomObjInst, float deltaTime)
+        {
+            Profiler.startProfilingStage((int)Profiler.Stages.updateHandlerPlayerMove);
+
+            int destX = roomObjInst.X;
+            int destY = roomObjInst.Y;
+            Direction.Directions moveDir = 0;
+            float speed = 1.0f;
+
+            speed *= 30.0f * deltaTime;
+            speed += roomObjInst.updateHandlerResidualSpeed;
+            while (speed >= 1.0f)
+            {
+                if (2 == (GameState.getInstance().Input & 2))
+                {
+                    --destX;
+                    moveDir |= Direction.Directions.Left;
+                }
+                if (4 == (GameState.getInstance().Input & 4))
+                {
+                    ++destX;
+                    moveDir |= Direction.Directions.Right;
+                }
+                if (8 == (GameState.getInstance().Input & 8))
+                {
+                    --destY;
+                    moveDir |= Direction.Directions.Up;
+                }
+                if (16 == (GameState.getInstance().Input & 16))
+                {
+                    ++destY;
+                    moveDir |= Direction.Directions.Down;
+                }
+
+                bool triedX = false;
+                if (roomObjInst.X != destX)
+                {
+                    triedX = true;
+
+                    int tx = destX + roomObjInst.ObjectInst.CurrentStateInst.getCollX();
+                    int ty = roomObjInst.Y + roomObjInst.ObjectInst.CurrentStateInst.getCollY();
+                    int w = roomObjInst.ObjectInst.CurrentStateInst.getCollW();
+                    int h = roomObjInst.ObjectInst.CurrentStateInst.getCollH();
+
+                    if (RoomManager.getInstance().canMoveTo(roomObjInst, tx, ty, w, h, false))
+                    {
+                        roomObjInst.X = destX;
+                    }
+                    else
+                    {
+                        // Slightly adjust Y axis to make it easier to slip by a doorway.
+                        if (roomObjInst.Y == destY)
+                        {
+                            int diff = 1;
+
+                            for (; diff < 6; ++diff)
+                            {
+                                if (RoomManager.getInstance().canMoveTo(roomObjInst, tx, ty - diff, w, h, false))
+                                {
+                                    --roomObjInst.Y;
+                                    --destY;
+                                    break;
+                                }
+                                else if (RoomManager.getInstance().canMoveTo(roomObjInst, tx, ty + diff, w, h, false))
+                                {
+                                    ++roomObjInst.Y;
+                                    ++destY;
+                                    break;
+                                }
+                            }
+                        }
+                    }
+                }
+
+                if (roomObjInst.Y != destY)
+                {
+                    int tx = roomObjInst.X + roomObjInst.ObjectInst.CurrentStateInst.getCollX();
+                    int ty = destY + roomObjInst.ObjectInst.CurrentStateInst.getCollY();
+                    int w = roomObjInst.ObjectInst.CurrentStateInst.getCollW();
+                    int h = roomObjInst.ObjectInst.CurrentStateInst.getCollH();
+
+                    // Slightly adjust X axis to make it easier to slip by a doorway.
+                    if (RoomManager.getInstance().canMoveTo(roomObjInst, tx, ty, w, h, false))
+                    {
+                        roomObjInst.Y = destY;
+                    }
+                    else if( false == triedX )
+                    {
+                        int diff = 1;
+
+                        for (; diff < 6; ++diff)
+                        {
+                            if (RoomManager.getInstance().canMoveTo(roomObjInst, tx - diff, ty, w, h, false))
+                            {
+                                --roomObjInst.X;
+                                --destX;
+                                break;
+                            }
+                            else if (RoomManager.getInstance().canMoveTo(roomObjInst, tx + diff, ty, w, h, false))
+                            {
+                                ++roomObjInst.X;
+                                ++destX;
+                                break;
+                            }
+                        }
+                    }
+                }
+
+                --speed;
+            }
+
+            RoomManager.getInstance().RoomInstance.addToQuadTree(roomObjInst);  // Necessary if the position of the RoomObjectInstance changed.
+
+            roomObjInst.updateHandlerResidualSpeed = speed;
+
+            bool fire = false;
+            Direction.Directions fireDir = 0;
+
+            if (128 == (GameState.getInstance().Input & 128))
+            {
+                fireDir |= Direction.Directions.Left;
+                fire = true;
+            }
+            if (256 == (GameState.getInstance().Input & 256))
+            {
+                fireDir |= Direction.Directions.Right;
+                fire = true;
+            }
+            if (512 == (GameState.getInstance().Input & 512))
+            {
+                fireDir |= Direction.Directions.Up;
+                fire = true;
+            }
+            if (1024 == (GameState.getInstance().Input & 1024))
+            {
+                fireDir |= Direction.Directions.Down;
+                fire = true;
+            }
+            if (fire)
+            {
+                if (-1 != GameState.getInstance().getSelectedWeaponIndex())
+                {
+                    if (0 == GameState.getInstance().getSelectedWeaponIndex())
+                    {
+                        if (0 != GameState.getInstance().getPistolAmmo())
+                        {
+                            if (false == roomObjInst.TimerRunning[(int)RoomObjectInstance.Timers.Pistol])
+                            {
+                                roomObjInst.isFiringA = true;
+
+                                if (-1 != GameState.getInstance().getPistolAmmo())
+                                {
+                                    GameState.getInstance().setPistolAmmo(GameState.getInstance().getPistolAmmo());
+                                }
+                            }
+                        }
+                    }
+                    else
+                    {
+                        bool hasAmmo = false;
+
+                        switch (GameState.getInstance().getSelectedWeaponIndex() - 1)
+                        {
+                            case 0:
+                                hasAmmo = (0 != GameState.getInstance().getRocketAmmo());
+                                break;
+
+                            case 1:
+                                hasAmmo = (0 != GameState.getInstance().getLaserAmmo());
+                                break;
+
+                            case 2:
+                                hasAmmo = (0 != GameState.getInstance().getZombieMineAmmo());
+                                break;
+                        }
+
+                        if (hasAmmo)
+                        {
+                            switch (GameState.getInstance().getSelectedWeaponIndex() - 1)
+                            {
+                                case 0:
+                                    if (false == roomObjInst.TimerRunning[(int)RoomObjectInstance.Timers.Rocket])
+                                    {
+                                        roomObjInst.isFiringBRocket = true;
+
+                                        if (-1 != GameState.getInstance().getRocketAmmo())
+                                        {
+                                            GameState.getInstance().setRocketAmmo(GameState.getInstance().getRocketAmmo());
+                                        }
+                                    }
+                                    break;
+
+                                case 1:
+                                    if (false == roomObjInst.TimerRunning[(int)RoomObjectInstance.Timers.Laser])
+                                    {
+                                        roomObjInst.isFiringBLaser = true;
+
+                                        if (-1 != GameState.getInstance().getLaserAmmo())
+                                        {
+                                            GameState.getInstance().setLaserAmmo(GameState.getInstance().getLaserAmmo());
+                                        }
+                                    }
+                                    break;
+
+                                case 2:
+                                    if (false == roomObjInst.TimerRunning[(int)RoomObjectInstance.Timers.ZombieMine])
+                                    {
+                                        roomObjInst.isFiringBZombieMine = true;
+
+                                        if (-1 != GameState.getInstance().getZombieMineAmmo())
+                                        {
+                                            GameState.getInstance().setZombieMineAmmo(GameState.getInstance().getZombieMineAmmo());
+                                        }
+                                    }
+                                    break;
+                            }
+                        }
+                    }
+                }
+            }
+
+            if (32768 == (GameState.getInstance().InputPressed & 32768)
+                || 65536 == (GameState.getInstance().InputPressed & 65536))
+            {
+                if ((0 == GameState.getInstance().getPistolAmmo()
+                    && 0 == GameState.getInstance().getRocketAmmo()
+                    && 0 == GameState.getInstance().getLaserAmmo()
+                    && 0 == GameState.getInstance().getZombieMineAmmo()))
+                {
+                    GameState.getInstance().setSelectedWeaponIndex(-1);
+                }
+                else
+                {
+                    bool stop = true;
+                    int index = GameState.getInstance().getSelectedWeaponIndex();
+
+                    do
+                    {
+                        ++index;
+                        if (index > 3)
+                        {
+                            index = 0;
+                        }
+
+                        switch (index)
+                        {
+                            case 0:
+                                stop = (0 == GameState.getInstance().getPistolAmmo());
+                                break;
+
+                            case 1:
+                                stop = (0 == GameState.getInstance().getRocketAmmo());
+                                break;
+
+                            case 2:
+                                stop = (0 == GameState.getInstance().getLaserAmmo());
+                                break;
+
+                            case 3:
+                                stop = (0 == GameState.getInstance().getZombieMineAmmo());
+                                break;
+                        }
+                    } while (stop);
+
+                    GameState.getInstance().setSelectedWeaponIndex(index);
+                }
+            }
+
+            animate(roomObjInst, moveDir, fireDir);
+
+            Profiler.endProfilingStageInc((int)Profiler.Stages.updateHandlerPlayerMove);
+        }
+
+        private void animate(RoomObjectInstance roomObjInst, Direction.Directions moveDir, Direction.Directions fireDir)
+        {
+            int numDirs = roomObjInst.ObjectInst.CurrentStateInst.SpriteDefInst.NumDirs;
+
+            if (0 == numDirs)
+            {
+                numDirs = 1;
+            }
+
+            int numFrames = roomObjInst.ObjectInst.CurrentStateInst.SpriteDefInst.MaxFrames / numDirs;
+
+            if ((Direction.Directions)0 != moveDir)
+            {
+                ++roomObjInst.updateHandlerFrameNumber;
+
+                if (roomObjInst.updateHandlerFrameNumber >= numFrames)
+                {
+                    roomObjInst.updateHandlerFrameNumber = 0;
+                }
+            }
+
+            if ((Direction.Directions)0 != fireDir)
+            {
+                moveDir = fireDir;
+            }
+            if ((Direction.Directions)0 != moveDir)
+            {
+                roomObjInst.Face = moveDir;
+            }
+
+            int numIncrements = 8 / numDirs;
+            int dirIndex = Direction.getDirAsIndex(roomObjInst.Face) / numIncrements;
+            int animIndex = (dirIndex * numFrames);
+            roomObjInst.ObjectInst.CurrentStateInst.SpriteDefInst.SpriteFrame(0, animIndex + roomObjInst.updateHandlerFrameNumber);
+        }
+    }
+}

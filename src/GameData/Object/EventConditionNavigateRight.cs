@@ -1,0 +1,31 @@
+using System;
+using PSSRockBoshers.GameData.Room;
+
+namespace PSSRockBoshers.GameData.Object
+{
+	public class EventConditionNavigateRight : IEventCondition
+	{
+		public bool hasEventOccurred(RoomObjectInstance roomObjInst, ObjectEventInstance objEventInst)
+		{
+			// This is to avoid getting confused with "singleshot"s. Once this event
+			// has fired, don't refire it.
+
+			if( !objEventInst.EventProcessed ||
+				false == objEventInst.ObjEventDef.SingleShot )
+			{
+				// Check for navigate keys (ignore magnets & brakes)
+				if( (int)GameState.ButtonCode.Right == (GameState.getInstance().InputPressed & (int)GameState.ButtonCode.Right) &&
+					0 == (GameState.getInstance().InputPressed & ((int)(GameState.ButtonCode.Left|GameState.ButtonCode.Up|GameState.ButtonCode.Down))) )
+				{
+					// Right only (without magnets/brakes)
+
+					objEventInst.EventProcessed = true;
+
+					return true;
+				}
+			}
+
+			return false;
+		}
+	}
+}

@@ -1,0 +1,30 @@
+using System;
+using PSSRockBoshers.GameData.Room;
+
+namespace PSSRockBoshers.GameData.Object
+{
+		public class ChangeHandlerUpdateDR6 : IChangeHandler 
+		{
+				public void handleChange( RoomObjectInstance roomObjInst, ObjectChangeInstance objChangeInst )
+				{
+						float addValue = objChangeInst.ObjChangeDef.Value1Float;
+						bool inc = objChangeInst.ObjChangeDef.Inc;
+						if ( inc == true )
+						{
+								roomObjInst.ObjectInst.Data[ 5 ] += addValue;
+								return;
+						}
+						bool dec = objChangeInst.ObjChangeDef.Dec;
+						if ( dec == true )
+						{
+								roomObjInst.ObjectInst.Data[ 5 ] -= addValue;
+								return;
+						}
+						roomObjInst.ObjectInst.Data[ 5 ] = addValue;
+				}
+				
+				public ChangeHandlerUpdateDR6()
+				{
+				}
+		}
+}
