@@ -11,10 +11,15 @@ namespace PSSRockBoshers.GameData
     {
     	public enum Directions
     	{
+    	    None    = 0x0000,
     	    Up      = 0x0001,
     	    Right   = 0x0002,
     	    Down    = 0x0004,
-    	    Left    = 0x0008
+    	    Left    = 0x0008,
+    	    UpRight   = Up   | Right,
+    	    DownRight = Down | Right,
+    	    DownLeft  = Down | Left,
+    	    UpLeft    = Up   | Left
     	}
     	
         private static Directions[] dir = new Directions[8]

@@ -350,7 +350,7 @@ public void debugRender( Renderer renderer )
         {
             if ( m_RoomInUse[ y ][ x ] )
             {
-                renderer.add( x * 8, y * 8, 8, 8, 0, 0, 8, 8, Renderer.kDebugZ + 0.01f, DebugBlockSprite );
+                renderer.add( x * 8, y * 8, 8, 8, 0, 0, 8, 8, Renderer.kDebugZ + 1, DebugBlockSprite );
             }
         }
     }

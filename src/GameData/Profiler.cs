@@ -5,6 +5,28 @@ namespace PSSRockBoshers.GameData
 {
 	public class Profiler
 	{
+		public static class ProfilerDefinitions
+		{
+			public const int eRoomInstance_Update1 = 1;
+			public const int eRoomInstance_Update1_collisionTest = 2;
+			public const int eRoomInstance_Update2 = 3;
+			public const int eRoomInstance_CollisionTest = 4;
+			public const int eRoomInstance_GetRoomObjectInstanceByName = 5;
+		}
+
+		public static class ProfileStage
+		{
+			public const int eProfileLevelA = 6;
+			public const int eProfileLevelB = 7;
+		}
+
+		public enum Stages
+		{
+			updateHandlerPlayerMove = 8,
+			updateHandlerHorzMove,
+			updateHandlerHomeInMove
+		}
+
 		public static void setTextures( Texture2D goodFont, Texture2D badFont )
 		{
 		}
@@ -52,5 +74,12 @@ namespace PSSRockBoshers.GameData
 		public static void render( Renderer renderer )
 		{
 		}
+	}
+
+	public enum ProfilerStage
+	{
+		UpdateHandlerBulletMove = 11,
+		UpdateHandlerConveyor,
+		UpdateHandlerFlee
 	}
 }

@@ -28,7 +28,7 @@ namespace PSSRockBoshers.GameData.Object
 					if( null != roomObjInsts &&
 						roomObjInsts.Count > 0 )
 					{
-						levelID = roomObjInsts[ 0 ].ObjectInst.Data[ 9 ];
+						levelID = (int)roomObjInsts[ 0 ].ObjectInst.Data[ 9 ];
 					}
 				}
 

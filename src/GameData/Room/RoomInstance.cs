@@ -5,11 +5,9 @@ using System.Xml.Linq;
 
 using Sce.PlayStation.Core;
 
-using PSSRockBoshers.GameEngine;
 using PSSRockBoshers.GameData.Object;
 using PSSRockBoshers.GameData.Sprite;
 using PSSRockBoshers.GameData.Room;
-using PSSRockBoshers.GameLogic;
 
 namespace PSSRockBoshers.GameData.Room
 {
@@ -148,7 +146,7 @@ namespace PSSRockBoshers.GameData.Room
 			for(int i = 0; i < m_ObjectInstList.Count; i++)
 			{
 				RoomObjectInstance roomObjInst = m_ObjectInstList[i];
-				roomObjInst.deinitialise();
+				if("Global" != roomObjInst.RoomObjDef.Name) roomObjInst.deinitialise();
 			}
 			
 			freeObject(this);

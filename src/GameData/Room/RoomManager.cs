@@ -4,11 +4,9 @@ using System.Xml.Linq;
 
 using Sce.PlayStation.Core;
 
-using PSSRockBoshers.GameEngine;
 using PSSRockBoshers.GameData.Object;
 using PSSRockBoshers.GameData.Sprite;
 using PSSRockBoshers.GameData.Room;
-using PSSRockBoshers.GameLogic;
 
 namespace PSSRockBoshers.GameData.Room
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 
-using PSSRockBoshers.GameEngine;
 using PSSRockBoshers.GameData.Object;
 using PSSRockBoshers.GameData.Sprite;
 

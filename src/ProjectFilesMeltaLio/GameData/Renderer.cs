@@ -20,6 +20,8 @@ namespace PSSRockBoshers.GameData
 
 		public static int ScreenSizeW = 320;
 		public static int ScreenSizeH = 240;
+
+		public const int kDebugZ = 254;
 		
 		//stats
 		public int numSprites = 0;

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Sce.PlayStation.Core;
-using PSSRockBoshers.GameData.Movement;
 using PSSRockBoshers.GameData.Room;
-using PSSRockBoshers.GameData.Tile;
 
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using PSSRockBoshers.GameData.Collision;
 using PSSRockBoshers.GameData.Room;
-using PSSRockBoshers.GameData.Tile;
 
 
 

@@ -61,27 +61,7 @@ namespace PSSRockBoshers.GameData.Background
 
         public void deferredLoadAsset()
         {
-            try
-            {
-
-                // Load the texture from the filename, ignoring the path
-                int pos = FileName.LastIndexOf("\\");
-                int extpos = FileName.LastIndexOf(".");
-                if (pos > 0)
-                {
-                    string name = FileName.Substring(pos + 1, extpos - pos - 1);
-                    Thumb = TextureLoader.Load(name);
-                }
-                else
-                {
-                    Thumb = TextureLoader.Load(FileName);
-                }
-                
-            }
-            catch (Exception)
-            {
-                
-            }
+            loadThumb(FileName);
         }
     }
 }
