@@ -1,6 +1,7 @@
 // Stand-in for the PlayStation Mobile runtime (Sce.PlayStation.Core.Graphics): a 960x544 screen that draws no pixels.
 // Each SwapBuffers waits for the next 1/60 s tick, as vertical sync does, and writes one trace line for the frame:
-// its number, then each quad drawn as the texture's file name and its rectangle in frame-buffer pixels.
+// its number, then each quad drawn as the texture's file name, its rectangle in frame-buffer pixels and, after @, the
+// top left of the part of the texture it shows.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -112,11 +113,15 @@ namespace Sce.PlayStation.Core.Graphics
 		public void DrawArrays(DrawMode mode, int first, int count)
 		{
 			float[] positions = m_VertexBuffer.m_Streams[0];
+			float[] uvs = m_VertexBuffer.m_Streams[1];
 			for (int quad = first; quad + 6 <= first + count; quad += 6)
 			{
 				float minX = float.MaxValue, minY = float.MaxValue, maxX = float.MinValue, maxY = float.MinValue;
+				float minU = float.MaxValue, minV = float.MaxValue;
 				for (int v = quad; v < quad + 6; v++)
 				{
+					minU = Math.Min(minU, uvs[v * 2]);
+					minV = Math.Min(minV, uvs[v * 2 + 1]);
 					minX = Math.Min(minX, positions[v * 3]);
 					maxX = Math.Max(maxX, positions[v * 3]);
 					minY = Math.Min(minY, positions[v * 3 + 1]);
@@ -126,7 +131,8 @@ namespace Sce.PlayStation.Core.Graphics
 				int y = (int)Math.Round((1.0f - maxY) * FrameBuffer.kHeight / 2);
 				int w = (int)Math.Round((maxX + 1.0f) * FrameBuffer.kWidth / 2) - x;
 				int h = (int)Math.Round((1.0f - minY) * FrameBuffer.kHeight / 2) - y;
-				m_Quads.Append(' ').Append(m_Texture.FileName).Append(' ').Append(x).Append(',').Append(y).Append(',').Append(w).Append(',').Append(h);
+				m_Quads.Append(' ').Append(m_Texture.FileName).Append(' ').Append(x).Append(',').Append(y).Append(',').Append(w).Append(',').Append(h)
+					.Append('@').Append((int)Math.Round(minU * m_Texture.Width)).Append(',').Append((int)Math.Round(minV * m_Texture.Height));
 			}
 		}
 

@@ -10,7 +10,9 @@ using PSSRockBoshers.GameData.Object;
 using PSSRockBoshers.GameData.Room;
 using PSSRockBoshers.GameData.Sound;
 using PSSRockBoshers.GameData.Sprite;
+using System.Threading.Tasks;
 using Sce.PlayStation.Core.Environment;
+using Sce.PlayStation.Core.Graphics;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -21,12 +23,52 @@ static class Game
 	public static readonly string Documents = Path.Combine(Path.GetTempPath(), "pssrockboshers-tests");
 	public const float kFrameTime = 1.0f / 30.0f;
 
-	// Mounts /Application and /Documents as the launcher does
+	// The trace of the program's start (J1), which sets the screen up for every later frame as the device does
+	public static readonly string[] StartTrace;
+	public static readonly bool MainEnded;
+
+	// Mounts /Application and /Documents as the launcher does, then runs AppMain.Main: a touch held through the
+	// loading frames, released to skip the wait; then Down to "quit" and Cross to select it
 	static Game()
 	{
 		Directory.CreateDirectory(Documents);
 		mount("/Application", Path.Combine(Top, "Application"));
 		mount("/Documents", Documents);
+		bool ended = false;
+		StartTrace = traced(() =>
+		{
+			Console.SetIn(new StringReader(string.Concat(Enumerable.Repeat("touch=480,272\n", 40)) + "\n\n\nDown\n\nCross\n"));
+			ended = Task.Run(() => AppMain.Main(new string[0])).Wait(TimeSpan.FromSeconds(30));
+		});
+		MainEnded = ended;
+	}
+
+	// What the stand-in traces while the action runs
+	static int m_NumTraces = 0;
+
+	public static string[] traced(Action action)
+	{
+		string trace = Path.Combine(Documents, "test" + m_NumTraces++ + ".trace");
+		File.Delete(trace);
+		Environment.SetEnvironmentVariable("PSM_TRACE", trace);
+		action();
+		Environment.SetEnvironmentVariable("PSM_TRACE", null);
+		return File.Exists(trace) ? File.ReadAllLines(trace) : new string[0];
+	}
+
+	static GraphicsContext m_Graphics = new GraphicsContext();
+	static Renderer m_Renderer = new Renderer(new ShaderProgram("/Application/shaders/Texture.cgx"), m_Graphics);
+
+	// The room drawn as a frame: each quad as its texture's file name and x,y,w,h in frame-buffer pixels
+	public static string render()
+	{
+		return traced(() =>
+		{
+			m_Renderer.beginFrame();
+			RoomManager.getInstance().renderRoom(m_Renderer);
+			m_Renderer.endFrame();
+			m_Graphics.SwapBuffers();
+		})[0];
 	}
 
 	static void mount(string path, string target)
@@ -58,15 +100,23 @@ static class Game
 		foreach (RoomDefinition roomDef in RoomManager.getInstance().m_ItemList) roomDef.deferredLoadAsset();
 	}
 
-	// Loads the objects, starts the first room, and runs its first frame
+	// Loads the objects and starts the first room, as the program does, in a first frame
 	public static void start(string objects, string rooms, string input = "")
 	{
 		load(objects, rooms);
+		begin(XElement.Parse("<l>" + rooms + "</l>").Elements().First().Attribute("name").Value, input);
+	}
+
+	public static void begin(string roomName, string input = "")
+	{
 		GameState.getInstance().resetFromDeletedGameSave();
 		GameState.getInstance().LevelTime = 0.0f;
 		GameState.getInstance().setSFXVolume(5);
 		GameState.getInstance().setMusicVolume(5);
-		RoomManager.getInstance().initialiseRoom(XElement.Parse("<l>" + rooms + "</l>").Elements().First().Attribute("name").Value);
+		GameState.getInstance().resetTouch();
+		GameState.getInstance().resetShouldReadTouchInput();
+		GameState.getInstance().Input = 0;
+		GameState.getInstance().setNextRoom(roomName);
 		frame(input);
 	}
 

@@ -151,8 +151,8 @@ namespace PSSRockBoshers.GameData.Room
 				obj.TimerRunning[i] = false;
 				obj.TimerElapsed[i] = 0.0f;
 			}
-			obj.TargetX = obj.m_X;
-			obj.TargetY = obj.m_Y;
+			obj.TargetX = 0;
+			obj.TargetY = 0;
 			obj.ConveyorResidualSpeed = 0.0f;
 			obj.updateHandlerPath.Clear();
 			obj.m_ObjectInst = ObjectInstance.allocateObject(roomObjDef.ObjectDef);

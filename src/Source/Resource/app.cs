@@ -300,7 +300,7 @@ namespace PSSRockBoshers
 			PathFinder.getInstance().LoadDebugSprite("coll_08", "coll_16");
 
 			RoomManager.getInstance().initialiseGlobalObjects();
-			RoomManager.getInstance().initialiseRoom("default");
+			GameState.getInstance().setNextRoom("default");
 		}
 
 		public static void Update (float deltaTime)
