@@ -83,10 +83,13 @@ static class Game
 		File.CreateSymbolicLink(path, target);
 	}
 
-	// test.GE's sounds, sprites and backgrounds, with the objects and rooms given
-	public static void load(string objects, string rooms)
+	// test.GE's sounds, sprites and backgrounds, with the objects and rooms given, and any more sprites
+	public static void load(string objects, string rooms, string sprites = "")
 	{
 		XElement root = XElement.Load(Path.Combine(Top, "Application/resources/t/test.GE"));
+		XElement spriteList = root.Element("SpriteList");
+		spriteList.Add(XElement.Parse("<l>" + sprites + "</l>").Elements());
+		spriteList.SetAttributeValue("num", spriteList.Elements().Count());
 		root.Element("ObjectList").ReplaceWith(XElement.Parse(nested("ObjectList", objects)));
 		root.Element("RoomList").ReplaceWith(XElement.Parse(nested("RoomList", rooms)));
 		SoundManager.getInstance().deserialise(root);
@@ -101,9 +104,9 @@ static class Game
 	}
 
 	// Loads the objects and starts the first room, as the program does, in a first frame
-	public static void start(string objects, string rooms, string input = "")
+	public static void start(string objects, string rooms, string input = "", string sprites = "")
 	{
-		load(objects, rooms);
+		load(objects, rooms, sprites);
 		begin(XElement.Parse("<l>" + rooms + "</l>").Elements().First().Attribute("name").Value, input);
 	}
 
