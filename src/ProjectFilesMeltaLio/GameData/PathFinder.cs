@@ -106,8 +106,8 @@ namespace PSSRockBoshers.GameData
 		{
 			if( null == m_Pool )
 			{
-				m_Pool = new RouteNode[1000];
-				for( int i = 0; i < 1000; ++i )
+				m_Pool = new RouteNode[2000];
+				for( int i = 0; i < 2000; ++i )
 				{
 					m_Pool[i] = new RouteNode(null, PathFinder.Directions.eNone, 0, 0 );
 				}
