@@ -61,7 +61,7 @@ public class CollisionTests
 				+ ev("NavigateUp", change("Destroy", "", "", "Mole")) + ev("NavigateDown", change("Destroy")), "", "gun"))
 			+ obj("Shot", state("Fly", "", "", "shot")) + obj("Mole", state("Up", "")),
 			room("Range", at("Gun", 100, 50) + at("Mole", 0, 0) + at("Mole", 200, 0)), "",
-			"<Sprite name=\"gun\" filename=\"wall.png\" framewidth=\"16\" frameheight=\"16\" originx=\"4\" originy=\"2\" /><Sprite name=\"shot\" filename=\"exit.png\" framewidth=\"16\" frameheight=\"16\" originx=\"1\" originy=\"1\" />");
+			"<SpriteList><Sprite name=\"gun\" filename=\"wall.png\" framewidth=\"16\" frameheight=\"16\" originx=\"4\" originy=\"2\" /><Sprite name=\"shot\" filename=\"exit.png\" framewidth=\"16\" frameheight=\"16\" originx=\"1\" originy=\"1\" /></SpriteList>");
 		frame();
 		RoomObjectInstance shot = find("Shot");
 		Assert.Equal(new object[] { 113, 71, Direction.Directions.Right }, new object[] { shot.X, shot.Y, shot.Face });

@@ -83,13 +83,17 @@ static class Game
 		File.CreateSymbolicLink(path, target);
 	}
 
-	// test.GE's sounds, sprites and backgrounds, with the objects and rooms given, and any more sprites
-	public static void load(string objects, string rooms, string sprites = "")
+	// test.GE's sounds, sprites and backgrounds, with the objects and rooms given, and the items of any more lists
+	// such as <SpriteList><Sprite ... /></SpriteList>
+	public static void load(string objects, string rooms, string more = "")
 	{
 		XElement root = XElement.Load(Path.Combine(Top, "Application/resources/t/test.GE"));
-		XElement spriteList = root.Element("SpriteList");
-		spriteList.Add(XElement.Parse("<l>" + sprites + "</l>").Elements());
-		spriteList.SetAttributeValue("num", spriteList.Elements().Count());
+		foreach (XElement extra in XElement.Parse("<l>" + more + "</l>").Elements())
+		{
+			XElement list = root.Element(extra.Name);
+			list.Add(extra.Elements());
+			list.SetAttributeValue("num", list.Elements().Count());
+		}
 		root.Element("ObjectList").ReplaceWith(XElement.Parse(nested("ObjectList", objects)));
 		root.Element("RoomList").ReplaceWith(XElement.Parse(nested("RoomList", rooms)));
 		SoundManager.getInstance().deserialise(root);
@@ -104,9 +108,9 @@ static class Game
 	}
 
 	// Loads the objects and starts the first room, as the program does, in a first frame
-	public static void start(string objects, string rooms, string input = "", string sprites = "")
+	public static void start(string objects, string rooms, string input = "", string more = "")
 	{
-		load(objects, rooms, sprites);
+		load(objects, rooms, more);
 		begin(XElement.Parse("<l>" + rooms + "</l>").Elements().First().Attribute("name").Value, input);
 	}
 
