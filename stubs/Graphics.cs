@@ -45,6 +45,8 @@ namespace Sce.PlayStation.Core.Graphics
 		// The size comes from the PNG header: IHDR width and height, big-endian, at bytes 16 and 20.
 		public Texture2D(string fileName, bool mipmap)
 		{
+			if (!File.Exists(fileName))
+				throw new FileNotFoundException("no texture file", fileName);
 			byte[] header = new byte[24];
 			using (FileStream file = File.OpenRead(fileName))
 				file.ReadExactly(header, 0, header.Length);

@@ -11,6 +11,9 @@ namespace PSSRockBoshers.GameData.Room
 		static IList<RoomObjectInstance> m_FreeObjectList = new List<RoomObjectInstance>(kMaxNumRoomObjectInstances);
 		static IList<RoomObjectInstance> m_UsedObjectList = new List<RoomObjectInstance>(kMaxNumRoomObjectInstances);
 		
+		// objects are drawn at the depth of the room's background, in the order of the room's list
+		const int kObjectZ = 255;
+		
 		// timers: the designer's timer ids are 1-based, these are the ids less one
 		public const int kTimerMaxSize = 4;
 		public enum Timers
@@ -261,8 +264,6 @@ namespace PSSRockBoshers.GameData.Room
 		{
 			m_ObjectInst.CurrentStateInst.render(m_X, m_Y, kObjectZ, renderer);
 		}
-		
-		const int kObjectZ = 255;
 		
 		public void storePosition()
 		{
