@@ -13,7 +13,7 @@ namespace Sce.PlayStation.Core.Graphics
 {
 	public enum EnableMode { DepthTest, Blend, ScissorTest }
 	public enum DepthFuncMode { GEqual }
-	public enum DrawMode { Triangles }
+	public enum DrawMode { Triangles, TriangleStrip }
 	public enum VertexFormat { Float2, Float3 }
 	public enum TextureFilterMode { Nearest }
 
@@ -111,17 +111,28 @@ namespace Sce.PlayStation.Core.Graphics
 			m_Quads.Clear();
 		}
 
-		// Each quad is six vertices; its rectangle spans their positions, turned back from clip space into pixels.
+		// Draws the triangles that the mode makes of the vertices (each three apart for Triangles, each one apart for
+		// TriangleStrip) and leaves out those with no area; each two drawn make a quad, whose rectangle spans their
+		// positions, turned back from clip space into pixels.
 		public void DrawArrays(DrawMode mode, int first, int count)
 		{
 			float[] positions = m_VertexBuffer.m_Streams[0];
 			float[] uvs = m_VertexBuffer.m_Streams[1];
-			for (int quad = first; quad + 6 <= first + count; quad += 6)
+			List<int> drawn = new List<int>();
+			for (int t = first; t + 3 <= first + count; t += (DrawMode.Triangles == mode) ? 3 : 1)
+			{
+				float ax = positions[t * 3 + 3] - positions[t * 3], ay = positions[t * 3 + 4] - positions[t * 3 + 1];
+				float bx = positions[t * 3 + 6] - positions[t * 3], by = positions[t * 3 + 7] - positions[t * 3 + 1];
+				if (ax * by != ay * bx)
+					drawn.Add(t);
+			}
+			for (int pair = 0; pair + 2 <= drawn.Count; pair += 2)
 			{
 				float minX = float.MaxValue, minY = float.MaxValue, maxX = float.MinValue, maxY = float.MinValue;
 				float minU = float.MaxValue, minV = float.MaxValue;
-				for (int v = quad; v < quad + 6; v++)
+				for (int corner = 0; corner < 6; corner++)
 				{
+					int v = drawn[pair + corner / 3] + corner % 3;
 					minU = Math.Min(minU, uvs[v * 2]);
 					minV = Math.Min(minV, uvs[v * 2 + 1]);
 					minX = Math.Min(minX, positions[v * 3]);

@@ -217,7 +217,7 @@ namespace PSSRockBoshers.GameData
 					//draw prim
 					m_GraphicsDevice.SetTexture( 0, items[0].Image );
 					m_GraphicsDevice.SetVertexBuffer( 0, vb );
-					m_GraphicsDevice.DrawArrays( DrawMode.Triangles, 0, numVertsForPrim );
+					m_GraphicsDevice.DrawArrays( DrawMode.TriangleStrip, 0, numVertsForPrim );
 				}
 			}
 		}
