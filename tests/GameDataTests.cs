@@ -22,7 +22,7 @@ public class GameDataTests
 				"updatefunction=\"HorzMove\" collidable=\"true\" takedamagefrom=\"3\" reflect=\"8\" reflectlr=\"true\" updatedata1=\"Player\"", "player")
 				+ state("Rest", "", "visible=\"false\" dontpause=\"true\""),
 				"inflictdamageas=\"2\" global=\"true\" excludefromcollision=\"true\" data1=\"4\" data10=\"2.5\""),
-			room("Cave", at("bat", 16, 32), "showbackground=\"true\""));
+			room("Cave", at("bat", 16, 32), "showbackground=\"true\"") + "<Room name=\"Porch\" />");
 
 		ObjectDefinition bat = ObjectManager.getInstance().getItemForNameHash(hash("BAT")) as ObjectDefinition;
 		Assert.Equal(new object[] { 2, true, true, hash("fly") }, new object[] { bat.InflictDamageAs, bat.Global, bat.ExcludeFromCollision, bat.InitialStateHash });
@@ -44,6 +44,7 @@ public class GameDataTests
 
 		RoomDefinition cave = RoomManager.getInstance().getItemForNameHash(hash("cave")) as RoomDefinition;
 		Assert.Equal(new object[] { true, 320, "level_bg.png", bat, 16, 32 }, new object[] { cave.ShowBackground, cave.BackgroundWidth, cave.Thumb.FileName, cave.ObjectList[0].ObjectDef, cave.ObjectList[0].X, cave.ObjectList[0].Y });
+		Assert.Null((RoomManager.getInstance().getItemForNameHash(hash("porch")) as RoomDefinition).Thumb);
 	}
 
 	[Fact]

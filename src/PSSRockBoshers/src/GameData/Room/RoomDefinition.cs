@@ -13,7 +13,7 @@ namespace PSSRockBoshers.GameData.Room
     public class RoomDefinition : IGEItemDefinition
     {
 
-        private string m_BackgroundName;
+        private string m_BackgroundName = "";
         private bool m_ShowBackground;
         private int m_BackgroundWidth;
         private int m_BackgroundHeight;
