@@ -63,7 +63,23 @@ public class PlayerTests
 		game.setZombieMineAmmo(-1);
 		frame("rx=0.9");
 		Assert.Equal(new float[] { 1, 0, 1, 1 }, new float[] { data("Player", 2), data("Player", 3), data("Player", 4), data("Player", 5) });
-		Assert.Equal(new int[] { 3, 2, 1 }, new int[] { game.getPistolAmmo(), game.getRocketAmmo(), game.getLaserAmmo() });
+		Assert.Equal(new int[] { 2, 2, 0, -1 }, new int[] { game.getPistolAmmo(), game.getRocketAmmo(), game.getLaserAmmo(), game.getZombieMineAmmo() });
+	}
+
+	[Fact]
+	public void EachShotUsesUpOneOfALimitedAmmo()
+	{
+		start(player, room("Maze", at("Player", 100, 100)));
+		game.setPistolAmmo(5);
+		game.setRocketAmmo(5);
+		game.setLaserAmmo(5);
+		game.setZombieMineAmmo(5);
+		for (int weapon = 0; weapon < 4; weapon++)
+		{
+			game.setSelectedWeaponIndex(weapon);
+			frame("rx=0.9");
+		}
+		Assert.Equal(new int[] { 4, 4, 4, 4 }, new int[] { game.getPistolAmmo(), game.getRocketAmmo(), game.getLaserAmmo(), game.getZombieMineAmmo() });
 	}
 
 	[Fact]

@@ -171,7 +171,7 @@ namespace PSSRockBoshers.GameData.Object
 
                                 if (-1 != GameState.getInstance().getPistolAmmo())
                                 {
-                                    GameState.getInstance().setPistolAmmo(GameState.getInstance().getPistolAmmo());
+                                    GameState.getInstance().setPistolAmmo(GameState.getInstance().getPistolAmmo() - 1);
                                 }
                             }
                         }
@@ -206,7 +206,7 @@ namespace PSSRockBoshers.GameData.Object
 
                                         if (-1 != GameState.getInstance().getRocketAmmo())
                                         {
-                                            GameState.getInstance().setRocketAmmo(GameState.getInstance().getRocketAmmo());
+                                            GameState.getInstance().setRocketAmmo(GameState.getInstance().getRocketAmmo() - 1);
                                         }
                                     }
                                     break;
@@ -218,7 +218,7 @@ namespace PSSRockBoshers.GameData.Object
 
                                         if (-1 != GameState.getInstance().getLaserAmmo())
                                         {
-                                            GameState.getInstance().setLaserAmmo(GameState.getInstance().getLaserAmmo());
+                                            GameState.getInstance().setLaserAmmo(GameState.getInstance().getLaserAmmo() - 1);
                                         }
                                     }
                                     break;
@@ -230,7 +230,7 @@ namespace PSSRockBoshers.GameData.Object
 
                                         if (-1 != GameState.getInstance().getZombieMineAmmo())
                                         {
-                                            GameState.getInstance().setZombieMineAmmo(GameState.getInstance().getZombieMineAmmo());
+                                            GameState.getInstance().setZombieMineAmmo(GameState.getInstance().getZombieMineAmmo() - 1);
                                         }
                                     }
                                     break;
