@@ -25,6 +25,19 @@ public class MovementTests
 	}
 
 	[Fact]
+	public void MoversHeldBackBySolidsGoOnAtTheirOwnSpeedOnceFreed()
+	{
+		// two pixels a frame; a second against the gates, which open on Up, stores up no speed
+		string gate = obj("Gate", state("Shut", ev("NavigateUp", change("State", "Open")), "collidable=\"true\"") + state("Open", ""));
+		start(obj("Ball", state("Roll", "", "updatefunction=\"HorzMove\""), "data4=\"2\"") + obj("Bob", state("Drop", "", "updatefunction=\"VertMove\""), "data4=\"2\"") + gate,
+			room("Yard", at("Ball", 0, 0) + at("Gate", 32, 0) + at("Bob", 100, 0) + at("Gate", 100, 32)));
+		frames(30);
+		frame("Up");
+		frame();
+		Assert.Equal(new int[] { 18, 18 }, new int[] { find("Ball").X, find("Bob").Y });
+	}
+
+	[Fact]
 	public void BulletsFlyByTheirFacingSpeedingUpToTheirMaximum()
 	{
 		// half a pixel a frame, plus 15 a second each second, to at most 2 a frame

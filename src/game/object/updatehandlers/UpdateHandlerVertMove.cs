@@ -63,6 +63,7 @@ namespace PSSRockBoshers.GameData.Object
 				{
 					roomObjInst.hasCollidedSolid = true;
 					// we could not move back to start, a blockage! so stop or get blocked!			
+					distance = 0.0f;
 					break;
 				}
 	       		

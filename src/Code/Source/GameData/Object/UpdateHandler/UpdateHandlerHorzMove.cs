@@ -53,6 +53,7 @@ namespace PSSRockBoshers.GameData.Object
                     else
                     {
                         roomObjInst.hasCollidedSolid = true;
+                        speed = 0.0f;
                         break;
                     }
                 }
