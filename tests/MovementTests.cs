@@ -105,6 +105,19 @@ public class MovementTests
 	}
 
 	[Fact]
+	public void MoveToTargetStaysOnItsTargetAndReflectsOnceAStep()
+	{
+		// the first frame heads for the default target 0,0; then the drone aims at its own place, and the bouncer
+		// goes down and right, straight into a corner whose walls it meets on the same step
+		string mover = state("Fly", ev("On Creation", change("SetTargetPosition", "0", "0", "Beacon")), "updatefunction=\"MoveToTarget\"");
+		start(obj("Drone", mover.Replace("Beacon", "Drone"), "data4=\"1\"") + obj("Bouncer", mover, "inflictdamageas=\"1\" data4=\"1\" data7=\"2\"") + obj("Beacon", state("Glow", ""))
+				+ obj("Side", state("Hard", "", "collidable=\"true\" reflect=\"1\" reflectlr=\"true\"")) + obj("Floor", state("Hard", "", "collidable=\"true\" reflect=\"1\" reflectud=\"true\"")),
+			room("Box", at("Drone", 20, 200) + at("Bouncer", 100, 100) + at("Beacon", 199, 199) + at("Side", 120, 104) + at("Floor", 104, 120)));
+		frames(9);
+		Assert.Equal(new float[] { 19, 199, 104, 104, 1 }, new float[] { find("Drone").X, find("Drone").Y, find("Bouncer").X, find("Bouncer").Y, data("Bouncer", 7) });
+	}
+
+	[Fact]
 	public void DistanceAngleFacingAndPositionFollowTheGeometry()
 	{
 		// the star is 50 above the eye; after moving 50 right it is up and to the left, 70.7 away

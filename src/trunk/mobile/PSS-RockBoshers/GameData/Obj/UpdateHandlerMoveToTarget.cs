@@ -53,6 +53,7 @@ namespace PSSRockBoshers.GameData.Object
 						if(handleReflection(roomObjInst))
 						{
 							moveSpeed = 0.0f;
+							break;
 						}
 						else
 						{
@@ -138,7 +139,7 @@ namespace PSSRockBoshers.GameData.Object
 				roomObjInst.updateHandlerY = roomObjInst.Y;
 				float deltaX = roomObjInst.TargetX - roomObjInst.X;
 				float deltaY = roomObjInst.TargetY - roomObjInst.Y;
-				float dist = (float)Math.Sqrt(deltaX*deltaX + deltaY*deltaY);
+				float dist = Math.Max((float)Math.Sqrt(deltaX*deltaX + deltaY*deltaY), 1.0f);	// whole pixels: 0 only on the target, where it stays
 				roomObjInst.updateHandlerDeltaX = deltaX/dist;
 				roomObjInst.updateHandlerDeltaY = deltaY/dist;
 				roomObjInst.updateHandlerCachedTargetX = roomObjInst.TargetX;
