@@ -4,7 +4,7 @@ using PSSRockBoshers.GameData.Room;
 using Xunit;
 using static Game;
 
-// J5: solid states block movement, overlapping objects collide, damage takes life, and dead objects leave
+// Solid states block movement, overlapping objects collide, damage takes life, and dead objects leave
 public class CollisionTests
 {
 	static string inc(string register)

@@ -23,7 +23,7 @@ static class Game
 	public static readonly string Documents = Path.Combine(Path.GetTempPath(), "pssrockboshers-tests");
 	public const float kFrameTime = 1.0f / 30.0f;
 
-	// The trace of the program's start (J1), which sets the screen up for every later frame as the device does
+	// The trace of the program's start, which sets the screen up for every later frame as the device does
 	public static readonly string[] StartTrace;
 	public static readonly bool MainEnded;
 

@@ -7,7 +7,7 @@ using PSSRockBoshers.GameData.Sprite;
 using Xunit;
 using static Game;
 
-// Reading a GE file into the managers (issue 3)
+// Reading a GE file into the managers
 public class GameDataTests
 {
 	static int hash(string name)

@@ -2,7 +2,7 @@ using PSSRockBoshers.GameData;
 using Xunit;
 using static Game;
 
-// J9: menu navigation, pause, and the game flow flags
+// Menu navigation, pause, and the game flow flags
 public class GameFlowTests
 {
 	static string inc(string register)

@@ -4,7 +4,7 @@ using PSSRockBoshers.GameData;
 using Xunit;
 using static Game;
 
-// J10: game and level globals, their conditions, and the best level times
+// Game and level globals, their conditions, and the best level times
 public class GlobalsTests
 {
 	static GameState game = GameState.getInstance();

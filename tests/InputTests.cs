@@ -2,7 +2,7 @@ using PSSRockBoshers.GameData;
 using Xunit;
 using static Game;
 
-// J2: pad buttons, sticks and touch through app.cs's input table and GameInput
+// Pad buttons, sticks and touch through app.cs's input table and GameInput
 public class InputTests
 {
 	static int input(string line)

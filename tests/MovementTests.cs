@@ -3,7 +3,7 @@ using PSSRockBoshers.GameData;
 using Xunit;
 using static Game;
 
-// J7: the movement update handlers, the distance and angle conditions, and the facing and position changes
+// The movement update handlers, the distance and angle conditions, and the facing and position changes
 public class MovementTests
 {
 	static string inc(string register)

@@ -5,7 +5,7 @@ using PSSRockBoshers.GameData.Sprite;
 using Xunit;
 using static Game;
 
-// The runtime object model: RoomObjectInstance, ObjectInstance, ObjectEventInstance (issue 4)
+// The runtime object model: RoomObjectInstance, ObjectInstance, ObjectEventInstance
 public class ObjectModelTests
 {
 	static int[] freeCounts()

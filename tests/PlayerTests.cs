@@ -2,7 +2,7 @@ using PSSRockBoshers.GameData;
 using Xunit;
 using static Game;
 
-// J6: the PlayerMove update handler: pad movement, facing and walk frames, firing and weapon choice
+// The PlayerMove update handler: pad movement, facing and walk frames, firing and weapon choice
 public class PlayerTests
 {
 	static string inc(string register)

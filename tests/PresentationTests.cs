@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static Game;
 
-// J8: visibility, animation speed and forced frames, and the digits of ShowNumber and ShowTimer
+// Visibility, animation speed and forced frames, and the digits of ShowNumber and ShowTimer
 public class PresentationTests
 {
 	static int count(string frame, string texture)

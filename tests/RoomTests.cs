@@ -4,7 +4,7 @@ using PSSRockBoshers.GameData.Room;
 using Xunit;
 using static Game;
 
-// J3: rooms built from their definitions, rendered, and changed at the next GameState.update
+// Rooms built from their definitions, rendered, and changed at the next GameState.update
 public class RoomTests
 {
 	[Fact]

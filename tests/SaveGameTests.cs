@@ -5,7 +5,7 @@ using PSSRockBoshers.GameData;
 using Xunit;
 using static Game;
 
-// J11: the save game in /Documents/savegame.dat
+// The save game in /Documents/savegame.dat
 public class SaveGameTests
 {
 	static GameState game = GameState.getInstance();

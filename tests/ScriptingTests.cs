@@ -2,7 +2,7 @@ using System.Linq;
 using Xunit;
 using static Game;
 
-// J4: each object runs its current state's update handler and events; met conditions make their changes in order
+// Each object runs its current state's update handler and events; met conditions make their changes in order
 public class ScriptingTests
 {
 	static string inc(string register, string value)

@@ -2,7 +2,7 @@ using System.Linq;
 using Xunit;
 using static Game;
 
-// J12: music through the Bgm stand-in, and the sounds events play
+// Music through the Bgm stand-in, and the sounds events play
 public class SoundTests
 {
 	[Fact]

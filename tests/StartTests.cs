@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-// J1: the program's start on the stand-in, with test.GE (run once, by the Game fixture)
+// The program's start on the stand-in, with test.GE (run once, by the Game fixture)
 public class StartTests
 {
 	[Fact]
