@@ -884,82 +884,82 @@ namespace PSSRockBoshers
 			{
 				dpad = GameInput.dpadinp.dpad_left,
 				leftThumbX = -0.5f,
-				actionFlag = 2
+				actionFlag = (int)GameState.EInputFlags.eInputFlagLeft
 			},
 
 			new GameInput()
 			{
 				dpad = GameInput.dpadinp.dpad_right,
 				leftThumbX = 0.5f,
-				actionFlag = 4
+				actionFlag = (int)GameState.EInputFlags.eInputFlagRight
 			},
 
 			new GameInput()
 			{
 				dpad = GameInput.dpadinp.dpad_up,
 				leftThumbY = 0.5f,
-				actionFlag = 8
+				actionFlag = (int)GameState.EInputFlags.eInputFlagUp
 			},
 
 			new GameInput()
 			{
 				dpad = GameInput.dpadinp.dpad_down,
 				leftThumbY = -0.5f,
-				actionFlag = 16
+				actionFlag = (int)GameState.EInputFlags.eInputFlagDown
 			},
 
 			new GameInput()
 			{
 				rightThumbX = -0.5f,
-				actionFlag = 128
+				actionFlag = (int)GameState.EInputFlags.eInputFlagStrafeLeft
 			},
 
 			new GameInput()
 			{
 				rightThumbX = 0.5f,
-				actionFlag = 256
+				actionFlag = (int)GameState.EInputFlags.eInputFlagStrafeRight
 			},
 
 			new GameInput()
 			{
 				rightThumbY = 0.5f,
-				actionFlag = 512
+				actionFlag = (int)GameState.EInputFlags.eInputFlagStrafeUp
 			},
 
 			new GameInput()
 			{
 				rightThumbY = -0.5f,
-				actionFlag = 1024
+				actionFlag = (int)GameState.EInputFlags.eInputFlagStrafeDown
 			},
 
 			new GameInput()
 			{
 				button = GamePadButtons.Start,
-				actionFlag = 4096
+				actionFlag = (int)GameState.EInputFlags.eInputFlagPause
 			},
 
 			new GameInput()
 			{
 				button = GamePadButtons.Cross,
-				actionFlag = 8192
+				actionFlag = (int)GameState.EInputFlags.eInputFlagSkipDialog
 			},
 
 			new GameInput()
 			{
 				button = GamePadButtons.Cross,
-				actionFlag = 16384
+				actionFlag = (int)GameState.EInputFlags.eInputFlagItemSelected
 			},
 			
 			new GameInput()
 			{
 				button = GamePadButtons.R,
-				actionFlag = 32768
+				actionFlag = (int)GameState.EInputFlags.eInputFlagCycleWeapon1
 			},
 
 			new GameInput()
 			{
 				button = GamePadButtons.L,
-				actionFlag = 65536
+				actionFlag = (int)GameState.EInputFlags.eInputFlagCycleWeapon2
 			}
 		};
 		#endregion

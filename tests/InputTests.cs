@@ -22,7 +22,7 @@ public class InputTests
 		Assert.Equal(0, input("lx=0.5 ly=-0.5 rx=-0.5 ry=0.5"));
 		Assert.Equal(128 | 512, input("rx=-0.6 ry=-0.6"));
 		Assert.Equal(256 | 1024, input("rx=0.6 ry=0.6"));
-		Assert.Equal((int)(GameState.ButtonCode.Start | GameState.ButtonCode.Select | GameState.ButtonCode.Square), input("Start Cross"));
+		Assert.Equal((int)(GameState.EInputFlags.eInputFlagPause | GameState.EInputFlags.eInputFlagSkipDialog | GameState.EInputFlags.eInputFlagItemSelected), input("Start Cross"));
 		Assert.Equal(32768 | 65536, input("R L"));
 		Assert.Equal(0, input("Square Circle Triangle Select"));
 	}

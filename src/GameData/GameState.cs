@@ -25,18 +25,6 @@ namespace PSSRockBoshers.GameData
             eInputFlagCycleWeapon2 = (1 << 16),
 		}
 
-		// the action bits app.cs's input table writes into Input
-		public enum ButtonCode
-		{
-			Left = 2,
-			Right = 4,
-			Up = 8,
-			Down = 16,
-			Start = 4096,
-			Select = 8192,
-			Square = 16384
-		}
-
 		private int m_Input = 0;
 		public int Input
 		{

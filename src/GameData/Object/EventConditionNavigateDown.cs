@@ -14,8 +14,8 @@ namespace PSSRockBoshers.GameData.Object
 				false == objEventInst.ObjEventDef.SingleShot )
 			{
 				// Check for navigate keys (ignore magnets & brakes)
-				if( (int)GameState.ButtonCode.Down == (GameState.getInstance().InputPressed & (int)GameState.ButtonCode.Down) &&
-					0 == (GameState.getInstance().InputPressed & ((int)GameState.ButtonCode.Left|(int)GameState.ButtonCode.Right|(int)GameState.ButtonCode.Up)) )
+				if( (int)GameState.EInputFlags.eInputFlagDown == (GameState.getInstance().InputPressed & (int)GameState.EInputFlags.eInputFlagDown) &&
+					0 == (GameState.getInstance().InputPressed & ((int)GameState.EInputFlags.eInputFlagLeft|(int)GameState.EInputFlags.eInputFlagRight|(int)GameState.EInputFlags.eInputFlagUp)) )
 				{
 					// Down only (without magnets/brakes)
 

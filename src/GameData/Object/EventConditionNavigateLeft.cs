@@ -14,8 +14,8 @@ namespace PSSRockBoshers.GameData.Object
 				false == objEventInst.ObjEventDef.SingleShot )
 			{
 				// Check for navigate keys (ignore magnets && brakes)
-				if( (int)GameState.ButtonCode.Left == (GameState.getInstance().InputPressed & (int)GameState.ButtonCode.Left) &&
-					0 == (GameState.getInstance().InputPressed & ((int)(GameState.ButtonCode.Right|GameState.ButtonCode.Up|GameState.ButtonCode.Down))) )
+				if( (int)GameState.EInputFlags.eInputFlagLeft == (GameState.getInstance().InputPressed & (int)GameState.EInputFlags.eInputFlagLeft) &&
+					0 == (GameState.getInstance().InputPressed & ((int)(GameState.EInputFlags.eInputFlagRight|GameState.EInputFlags.eInputFlagUp|GameState.EInputFlags.eInputFlagDown))) )
 				{
 					// Left only (without magnets/brakes)
 

@@ -14,7 +14,7 @@ namespace PSSRockBoshers.GameData.Object
 				false == objEventInst.ObjEventDef.SingleShot )
 			{
 				// Check for the pause key
-				if( (int)GameState.ButtonCode.Start == (GameState.getInstance().InputPressed & (int)GameState.ButtonCode.Start) )
+				if( (int)GameState.EInputFlags.eInputFlagPause == (GameState.getInstance().InputPressed & (int)GameState.EInputFlags.eInputFlagPause) )
 				{
 					// Pause key
 

@@ -14,8 +14,8 @@ namespace PSSRockBoshers.GameData.Object
 				false == objEventInst.ObjEventDef.SingleShot )
 			{
 				// Check for navigate keys (ignore magnets & brakes)
-				if( (int)GameState.ButtonCode.Right == (GameState.getInstance().InputPressed & (int)GameState.ButtonCode.Right) &&
-					0 == (GameState.getInstance().InputPressed & ((int)(GameState.ButtonCode.Left|GameState.ButtonCode.Up|GameState.ButtonCode.Down))) )
+				if( (int)GameState.EInputFlags.eInputFlagRight == (GameState.getInstance().InputPressed & (int)GameState.EInputFlags.eInputFlagRight) &&
+					0 == (GameState.getInstance().InputPressed & ((int)(GameState.EInputFlags.eInputFlagLeft|GameState.EInputFlags.eInputFlagUp|GameState.EInputFlags.eInputFlagDown))) )
 				{
 					// Right only (without magnets/brakes)
 

@@ -19,7 +19,7 @@ namespace PSSRockBoshers.GameData.Object
 				int objW = roomObjInst.ObjectInst.CurrentStateInst.getCollW();
 				int objH = roomObjInst.ObjectInst.CurrentStateInst.getCollH();
 
-				if( (int)GameState.ButtonCode.Square == (GameState.getInstance().InputPressed & (int)GameState.ButtonCode.Square) ||
+				if( (int)GameState.EInputFlags.eInputFlagItemSelected == (GameState.getInstance().InputPressed & (int)GameState.EInputFlags.eInputFlagItemSelected) ||
 					true == GameState.getInstance().isTouchReleased( objX, objY, objW, objH ) )
 				{
 					// Square or touch-released inside the object

@@ -14,8 +14,8 @@ namespace PSSRockBoshers.GameData.Object
 				false == objEventInst.ObjEventDef.SingleShot )
 			{
 				// Check for navigate keys (ignore magnets & brakes)
-				if( (int)GameState.ButtonCode.Up == (GameState.getInstance().InputPressed & (int)GameState.ButtonCode.Up) &&
-					0 == (GameState.getInstance().InputPressed & ((int)(GameState.ButtonCode.Left|GameState.ButtonCode.Right|GameState.ButtonCode.Down))) )
+				if( (int)GameState.EInputFlags.eInputFlagUp == (GameState.getInstance().InputPressed & (int)GameState.EInputFlags.eInputFlagUp) &&
+					0 == (GameState.getInstance().InputPressed & ((int)(GameState.EInputFlags.eInputFlagLeft|GameState.EInputFlags.eInputFlagRight|GameState.EInputFlags.eInputFlagDown))) )
 				{
 					// Up only (without magnets/brakes)
 

@@ -14,7 +14,7 @@ namespace PSSRockBoshers.GameData.Object
 				false == objEventInst.ObjEventDef.SingleShot )
 			{
 				// Check for skip key
-				if( (int)GameState.ButtonCode.Select == (GameState.getInstance().InputPressed & (int)GameState.ButtonCode.Select) ||
+				if( (int)GameState.EInputFlags.eInputFlagSkipDialog == (GameState.getInstance().InputPressed & (int)GameState.EInputFlags.eInputFlagSkipDialog) ||
 					true == GameState.getInstance().isTouchReleased( 0, 0, Renderer.ScreenSizeW, Renderer.ScreenSizeH ) )
 				{
 					// Skip key pressed, or screen touched

@@ -32,22 +32,22 @@ namespace PSSRockBoshers.GameData.Object
             speed += roomObjInst.updateHandlerResidualSpeed;
             while (speed >= 1.0f)
             {
-                if (2 == (GameState.getInstance().Input & 2))
+                if ((int)GameState.EInputFlags.eInputFlagLeft == (GameState.getInstance().Input & (int)GameState.EInputFlags.eInputFlagLeft))
                 {
                     --destX;
                     moveDir |= Direction.Directions.Left;
                 }
-                if (4 == (GameState.getInstance().Input & 4))
+                if ((int)GameState.EInputFlags.eInputFlagRight == (GameState.getInstance().Input & (int)GameState.EInputFlags.eInputFlagRight))
                 {
                     ++destX;
                     moveDir |= Direction.Directions.Right;
                 }
-                if (8 == (GameState.getInstance().Input & 8))
+                if ((int)GameState.EInputFlags.eInputFlagUp == (GameState.getInstance().Input & (int)GameState.EInputFlags.eInputFlagUp))
                 {
                     --destY;
                     moveDir |= Direction.Directions.Up;
                 }
-                if (16 == (GameState.getInstance().Input & 16))
+                if ((int)GameState.EInputFlags.eInputFlagDown == (GameState.getInstance().Input & (int)GameState.EInputFlags.eInputFlagDown))
                 {
                     ++destY;
                     moveDir |= Direction.Directions.Down;
@@ -137,22 +137,22 @@ namespace PSSRockBoshers.GameData.Object
             bool fire = false;
             Direction.Directions fireDir = 0;
 
-            if (128 == (GameState.getInstance().Input & 128))
+            if ((int)GameState.EInputFlags.eInputFlagStrafeLeft == (GameState.getInstance().Input & (int)GameState.EInputFlags.eInputFlagStrafeLeft))
             {
                 fireDir |= Direction.Directions.Left;
                 fire = true;
             }
-            if (256 == (GameState.getInstance().Input & 256))
+            if ((int)GameState.EInputFlags.eInputFlagStrafeRight == (GameState.getInstance().Input & (int)GameState.EInputFlags.eInputFlagStrafeRight))
             {
                 fireDir |= Direction.Directions.Right;
                 fire = true;
             }
-            if (512 == (GameState.getInstance().Input & 512))
+            if ((int)GameState.EInputFlags.eInputFlagStrafeUp == (GameState.getInstance().Input & (int)GameState.EInputFlags.eInputFlagStrafeUp))
             {
                 fireDir |= Direction.Directions.Up;
                 fire = true;
             }
-            if (1024 == (GameState.getInstance().Input & 1024))
+            if ((int)GameState.EInputFlags.eInputFlagStrafeDown == (GameState.getInstance().Input & (int)GameState.EInputFlags.eInputFlagStrafeDown))
             {
                 fireDir |= Direction.Directions.Down;
                 fire = true;
@@ -240,8 +240,8 @@ namespace PSSRockBoshers.GameData.Object
                 }
             }
 
-            if (32768 == (GameState.getInstance().InputPressed & 32768)
-                || 65536 == (GameState.getInstance().InputPressed & 65536))
+            if ((int)GameState.EInputFlags.eInputFlagCycleWeapon1 == (GameState.getInstance().InputPressed & (int)GameState.EInputFlags.eInputFlagCycleWeapon1)
+                || (int)GameState.EInputFlags.eInputFlagCycleWeapon2 == (GameState.getInstance().InputPressed & (int)GameState.EInputFlags.eInputFlagCycleWeapon2))
             {
                 if ((0 == GameState.getInstance().getPistolAmmo()
                     && 0 == GameState.getInstance().getRocketAmmo()
