@@ -5,26 +5,21 @@ namespace PSSRockBoshers.GameData
 {
 	public class Profiler
 	{
-		public static class ProfilerDefinitions
+		public static class Stages
 		{
 			public const int eRoomInstance_Update1 = 1;
 			public const int eRoomInstance_Update1_collisionTest = 2;
 			public const int eRoomInstance_Update2 = 3;
 			public const int eRoomInstance_CollisionTest = 4;
 			public const int eRoomInstance_GetRoomObjectInstanceByName = 5;
-		}
-
-		public static class ProfileStage
-		{
 			public const int eProfileLevelA = 6;
 			public const int eProfileLevelB = 7;
-		}
-
-		public enum Stages
-		{
-			updateHandlerPlayerMove = 8,
-			updateHandlerHorzMove,
-			updateHandlerHomeInMove
+			public const int eUpdateHandlerPlayerMove = 8;
+			public const int eUpdateHandlerHorzMove = 9;
+			public const int eUpdateHandlerHomeInMove = 10;
+			public const int eUpdateHandlerBulletMove = 11;
+			public const int eUpdateHandlerConveyor = 12;
+			public const int eUpdateHandlerFlee = 13;
 		}
 
 		public static void setTextures( Texture2D goodFont, Texture2D badFont )
@@ -74,12 +69,5 @@ namespace PSSRockBoshers.GameData
 		public static void render( Renderer renderer )
 		{
 		}
-	}
-
-	public enum ProfilerStage
-	{
-		UpdateHandlerBulletMove = 11,
-		UpdateHandlerConveyor,
-		UpdateHandlerFlee
 	}
 }

@@ -214,7 +214,7 @@ namespace PSSRockBoshers.GameData.Object
                 || m_ObjectStateDefinition.DontPause)
             {
                 // Analyse CollisionList (update 2 does this)
-                Profiler.startProfilingStage(Profiler.ProfileStage.eProfileLevelA);
+                Profiler.startProfilingStage(Profiler.Stages.eProfileLevelA);
                     for(int listIndex = 0; listIndex < roomObjInst.ObjInstCollisionList.Count; listIndex++)
                     {
                         RoomObjectInstance collidingObj = roomObjInst.ObjInstCollisionList[listIndex];                    
@@ -237,16 +237,16 @@ namespace PSSRockBoshers.GameData.Object
                         // roomObjInst-> collidedflags |= collidingObjs inflict damage flags
                         roomObjInst.CollidedWith |= collidingObj.ObjectInst.ObjDef.InflictDamageAs;
                     }
-                Profiler.endProfilingStageInc(Profiler.ProfileStage.eProfileLevelA);
+                Profiler.endProfilingStageInc(Profiler.Stages.eProfileLevelA);
 
                 // Check conditions for current state (update 2 does this)
-                Profiler.startProfilingStage(Profiler.ProfileStage.eProfileLevelB);
+                Profiler.startProfilingStage(Profiler.Stages.eProfileLevelB);
                     for(int eventListIndex = 0; eventListIndex < m_EventInstList.Count; eventListIndex++)
                     {
                         ObjectEventInstance eventInst = m_EventInstList[eventListIndex];
                         eventInst.update(deltaTime, roomObjInst);
                     }
-                Profiler.endProfilingStageInc(Profiler.ProfileStage.eProfileLevelB);
+                Profiler.endProfilingStageInc(Profiler.Stages.eProfileLevelB);
             }            
         }
                             

@@ -9,7 +9,7 @@ namespace PSSRockBoshers.GameData.Object {
 		}
 
 		public void handleUpdate(Room.RoomObjectInstance roomObjInst, float deltaTime) {
-			Profiler.startProfilingStage((int)ProfilerStage.UpdateHandlerBulletMove);
+			Profiler.startProfilingStage(Profiler.Stages.eUpdateHandlerBulletMove);
 
 			float residual = roomObjInst.ObjectInst.Data[3];
 			float acceleration = roomObjInst.ObjectInst.Data[4];
@@ -100,7 +100,7 @@ namespace PSSRockBoshers.GameData.Object {
 
 			roomObjInst.updateHandlerResidualSpeed = residual;
 
-			Profiler.endProfilingStageInc((int)ProfilerStage.UpdateHandlerBulletMove);
+			Profiler.endProfilingStageInc(Profiler.Stages.eUpdateHandlerBulletMove);
 		}
 
 		private bool handleReflection(Room.RoomObjectInstance roomObjInst) {

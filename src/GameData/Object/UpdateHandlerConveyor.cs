@@ -15,7 +15,7 @@ namespace PSSRockBoshers.GameData.Object {
 		}
 
 		public void handleUpdate(Room.RoomObjectInstance roomObjInst, float deltaTime) {
-			Profiler.startProfilingStage((int)ProfilerStage.UpdateHandlerConveyor);
+			Profiler.startProfilingStage(Profiler.Stages.eUpdateHandlerConveyor);
 
 			int collX = roomObjInst.X + roomObjInst.ObjectInst.CurrentStateInst.getCollX();
 			int collY = roomObjInst.Y + roomObjInst.ObjectInst.CurrentStateInst.getCollY();
@@ -92,7 +92,7 @@ namespace PSSRockBoshers.GameData.Object {
 				Room.RoomManager.getInstance().RoomInstance.addToQuadTree(conveyedRoomObj);
 			}
 
-			Profiler.endProfilingStageInc((int)ProfilerStage.UpdateHandlerConveyor);
+			Profiler.endProfilingStageInc(Profiler.Stages.eUpdateHandlerConveyor);
 		}
 	}
 }

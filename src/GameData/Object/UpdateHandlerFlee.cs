@@ -61,7 +61,7 @@ namespace PSSRockBoshers.GameData.Object {
 		}
 
 		public void handleUpdate(Room.RoomObjectInstance roomObjInst, float deltaTime) {
-			Profiler.startProfilingStage((int)ProfilerStage.UpdateHandlerFlee);
+			Profiler.startProfilingStage(Profiler.Stages.eUpdateHandlerFlee);
 
 			float residual = roomObjInst.ObjectInst.Data[3];
 
@@ -140,7 +140,7 @@ namespace PSSRockBoshers.GameData.Object {
 
 			roomObjInst.updateHandlerResidualSpeed = residual;
 
-			Profiler.endProfilingStageInc((int)ProfilerStage.UpdateHandlerFlee);
+			Profiler.endProfilingStageInc(Profiler.Stages.eUpdateHandlerFlee);
 			
 		}
 

@@ -46,7 +46,7 @@ namespace PSSRockBoshers.GameData.Object
 
         public void handleUpdate(RoomObjectInstance roomObjInst, float deltaTime)
         {
-            Profiler.startProfilingStage((int)Profiler.Stages.updateHandlerHomeInMove);
+            Profiler.startProfilingStage(Profiler.Stages.eUpdateHandlerHomeInMove);
 
             int destX = roomObjInst.X;
             int destY = roomObjInst.Y;
@@ -251,7 +251,7 @@ namespace PSSRockBoshers.GameData.Object
 
             roomObjInst.updateHandlerResidualSpeed = speed;
 
-            Profiler.endProfilingStageInc((int)Profiler.Stages.updateHandlerHomeInMove);
+            Profiler.endProfilingStageInc(Profiler.Stages.eUpdateHandlerHomeInMove);
         }
 
         private void animate(RoomObjectInstance roomObjInst, Direction.Directions moveDir, float deltaTime)

@@ -13,7 +13,7 @@ namespace PSSRockBoshers.GameData.Object
 
         public void handleUpdate(RoomObjectInstance roomObjInst, float deltaTime)
         {
-            Profiler.startProfilingStage((int)Profiler.Stages.updateHandlerHorzMove);
+            Profiler.startProfilingStage(Profiler.Stages.eUpdateHandlerHorzMove);
 
             float speed = roomObjInst.ObjectInst.Data[3];
 
@@ -72,7 +72,7 @@ namespace PSSRockBoshers.GameData.Object
 
             roomObjInst.updateHandlerResidualSpeed = speed;
 
-            Profiler.endProfilingStageInc((int)Profiler.Stages.updateHandlerHorzMove);
+            Profiler.endProfilingStageInc(Profiler.Stages.eUpdateHandlerHorzMove);
         }
 
         // Returns true if the object was reflected.

@@ -21,7 +21,7 @@ namespace PSSRockBoshers.GameData.Object
 
         public void handleUpdate(RoomObjectInstance roomObjInst, float deltaTime)
         {
-            Profiler.startProfilingStage((int)Profiler.Stages.updateHandlerPlayerMove);
+            Profiler.startProfilingStage(Profiler.Stages.eUpdateHandlerPlayerMove);
 
             int destX = roomObjInst.X;
             int destY = roomObjInst.Y;
@@ -289,7 +289,7 @@ namespace PSSRockBoshers.GameData.Object
 
             animate(roomObjInst, moveDir, fireDir);
 
-            Profiler.endProfilingStageInc((int)Profiler.Stages.updateHandlerPlayerMove);
+            Profiler.endProfilingStageInc(Profiler.Stages.eUpdateHandlerPlayerMove);
         }
 
         private void animate(RoomObjectInstance roomObjInst, Direction.Directions moveDir, Direction.Directions fireDir)

@@ -157,7 +157,7 @@ namespace PSSRockBoshers.GameData.Room
 			m_AddList.Clear();
 			deleteList.Clear();
 			
-			Profiler.startProfilingStage(Profiler.ProfilerDefinitions.eRoomInstance_Update1);
+			Profiler.startProfilingStage(Profiler.Stages.eRoomInstance_Update1);
 			
 			// update obj inst : everything
 			for(int i = 0; i < m_ObjectInstList.Count; i++)
@@ -168,9 +168,9 @@ namespace PSSRockBoshers.GameData.Room
 				roomObjInst.ObjInstCollisionList.Clear();
 			}
 			
-			Profiler.endProfilingStage(Profiler.ProfilerDefinitions.eRoomInstance_Update1);
+			Profiler.endProfilingStage(Profiler.Stages.eRoomInstance_Update1);
 			
-			Profiler.startProfilingStage(Profiler.ProfilerDefinitions.eRoomInstance_Update1_collisionTest);
+			Profiler.startProfilingStage(Profiler.Stages.eRoomInstance_Update1_collisionTest);
 			
 			// collision test
 			for(int j = 0; j < (quadWidth)*(quadHeight); j++)
@@ -206,9 +206,9 @@ namespace PSSRockBoshers.GameData.Room
 				}
 			}
 			
-			Profiler.endProfilingStage(Profiler.ProfilerDefinitions.eRoomInstance_Update1_collisionTest);
+			Profiler.endProfilingStage(Profiler.Stages.eRoomInstance_Update1_collisionTest);
 			
-			Profiler.startProfilingStage(Profiler.ProfilerDefinitions.eRoomInstance_Update2);
+			Profiler.startProfilingStage(Profiler.Stages.eRoomInstance_Update2);
 			
 			// update room
 			for(int i = 0; i < m_ObjectInstList.Count; i++)
@@ -223,7 +223,7 @@ namespace PSSRockBoshers.GameData.Room
 				}
 			}
 			
-			Profiler.endProfilingStage(Profiler.ProfilerDefinitions.eRoomInstance_Update2);
+			Profiler.endProfilingStage(Profiler.Stages.eRoomInstance_Update2);
 			
 			// delete objects marked for deletion
 			if( deleteList.Count > 0 )
@@ -276,7 +276,7 @@ namespace PSSRockBoshers.GameData.Room
 		
 		public bool canMoveTo( RoomObjectInstance roomObjInst, int x, int y, int w, int h, bool bBuildList )
 		{
-			Profiler.startProfilingStage(Profiler.ProfilerDefinitions.eRoomInstance_CollisionTest);
+			Profiler.startProfilingStage(Profiler.Stages.eRoomInstance_CollisionTest);
 			
 			m_NumCollisions = 0;
 			m_ObjInstCollisionList.Clear();
@@ -314,7 +314,7 @@ namespace PSSRockBoshers.GameData.Room
 				}
 			}
 			
-			Profiler.endProfilingStage(Profiler.ProfilerDefinitions.eRoomInstance_CollisionTest);
+			Profiler.endProfilingStage(Profiler.Stages.eRoomInstance_CollisionTest);
 			
 			return (0 == m_NumCollisions);
 		}
@@ -377,7 +377,7 @@ namespace PSSRockBoshers.GameData.Room
 
 		public List<RoomObjectInstance> getRoomObjectInstanceByNameHash( int nameHash )
 		{
-			Profiler.startProfilingStage(Profiler.ProfilerDefinitions.eRoomInstance_GetRoomObjectInstanceByName);
+			Profiler.startProfilingStage(Profiler.Stages.eRoomInstance_GetRoomObjectInstanceByName);
 			
 			for(int i = 0; i < numKeysInUse; i++)
 			{
@@ -387,7 +387,7 @@ namespace PSSRockBoshers.GameData.Room
 				}
 			}
 
-			Profiler.endProfilingStage(Profiler.ProfilerDefinitions.eRoomInstance_GetRoomObjectInstanceByName);
+			Profiler.endProfilingStage(Profiler.Stages.eRoomInstance_GetRoomObjectInstanceByName);
 			return (null);
 		}
 		
