@@ -36,24 +36,20 @@ namespace PSSRockBoshers.GameData
 
         public int getIndexForNameHash(int nameHash)
         {
-            
-            int i = 0;
             for (int n = 0; n < m_ItemList.Count; n++)
             {
-                IGEItemDefinition item = m_ItemList[n] as IGEItemDefinition;
-                if (item.getNameHash() == nameHash)
+                if (m_ItemList[n].getNameHash() == nameHash)
                 {
-                    return i;
+                    return n;
                 }
-                i++;
             }
-                        
+
             return -1;
         }
 
         public IGEItemDefinition getItemForIndex(int index)
         {
-            return m_ItemList[index] as IGEItemDefinition;
+            return m_ItemList[index];
         }
 
         public IGEItemDefinition getItemForNameHash(int name)

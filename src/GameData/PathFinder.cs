@@ -326,7 +326,7 @@ public class PathFinder
         {
             RouteNode newNode = m_PathNodesList [ m_PathNodesCount ];
             ++m_PathNodesCount;
-            newNode.initialise ( null, Directions.eNone, (int)end.X, (int)end.Y);
+            newNode.initialise ( null, Directions.eNone, end.X, end.Y);
             m_Path.Add ( newNode );
             end = end.parent;
         }

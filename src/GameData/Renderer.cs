@@ -167,37 +167,37 @@ namespace PSSRockBoshers.GameData
 						numSprites++;
 						//positions
 						//first tri
-						positions[vertexOffset*18] = positions[vertexOffset*18+3] = (float)((it.X * oneOverHalfScreenWidth) - 1.0f);
-						positions[vertexOffset*18+1] = positions[vertexOffset*18+4] = -(float)((it.Y * oneOverHalfScreenHeight) - 1.0f);
-						positions[vertexOffset*18+2] = positions[vertexOffset*18+5] = (float)((it.Z * zScale));
+						positions[vertexOffset*18] = positions[vertexOffset*18+3] = (it.X * oneOverHalfScreenWidth) - 1.0f;
+						positions[vertexOffset*18+1] = positions[vertexOffset*18+4] = -((it.Y * oneOverHalfScreenHeight) - 1.0f);
+						positions[vertexOffset*18+2] = positions[vertexOffset*18+5] = it.Z * zScale;
 						//uvs
-						uvs[vertexOffset*12] = uvs[vertexOffset*12+2] = (float)(it.U * uScale);
-						uvs[vertexOffset*12+1] = uvs[vertexOffset*12+3] = (float)(it.V * vScale);
+						uvs[vertexOffset*12] = uvs[vertexOffset*12+2] = it.U * uScale;
+						uvs[vertexOffset*12+1] = uvs[vertexOffset*12+3] = it.V * vScale;
 						
 						//top right
-						positions[vertexOffset*18+6] = (float)(((it.X + it.W) * oneOverHalfScreenWidth) - 1.0f);
-						positions[vertexOffset*18+7] = -(float)((it.Y * oneOverHalfScreenHeight) - 1.0f);
-						positions[vertexOffset*18+8] = (float)((it.Z * zScale));
+						positions[vertexOffset*18+6] = ((it.X + it.W) * oneOverHalfScreenWidth) - 1.0f;
+						positions[vertexOffset*18+7] = -((it.Y * oneOverHalfScreenHeight) - 1.0f);
+						positions[vertexOffset*18+8] = it.Z * zScale;
 						//uvs
-						uvs[vertexOffset*12+4] = (float)((it.U + it.UW) * uScale);
-						uvs[vertexOffset*12+5] = (float)(it.V * vScale);
+						uvs[vertexOffset*12+4] = (it.U + it.UW) * uScale;
+						uvs[vertexOffset*12+5] = it.V * vScale;
 						
 						//bottom left
-						positions[vertexOffset*18+9] = (float)((it.X * oneOverHalfScreenWidth) - 1.0f);
-						positions[vertexOffset*18+10] = -(float)((((it.Y + it.H) * oneOverHalfScreenHeight) - 1.0f));
-						positions[vertexOffset*18+11] = (float)((it.Z * zScale));
+						positions[vertexOffset*18+9] = (it.X * oneOverHalfScreenWidth) - 1.0f;
+						positions[vertexOffset*18+10] = -(((it.Y + it.H) * oneOverHalfScreenHeight) - 1.0f);
+						positions[vertexOffset*18+11] = it.Z * zScale;
 						//uvs
-						uvs[vertexOffset*12+6] = (float)(it.U * uScale);
-						uvs[vertexOffset*12+7] = (float)((it.V + it.VH) * vScale);
+						uvs[vertexOffset*12+6] = it.U * uScale;
+						uvs[vertexOffset*12+7] = (it.V + it.VH) * vScale;
 						
 						//second tri
 						//bottom right
-						positions[vertexOffset*18+15] = positions[vertexOffset*18+12] = (float)(((it.X + it.W) * oneOverHalfScreenWidth) - 1.0f);
-						positions[vertexOffset*18+16] = positions[vertexOffset*18+13] = -(float)((((it.Y + it.H) * oneOverHalfScreenHeight) - 1.0f));
-						positions[vertexOffset*18+17] = positions[vertexOffset*18+14] = (float)((it.Z * zScale));
+						positions[vertexOffset*18+15] = positions[vertexOffset*18+12] = ((it.X + it.W) * oneOverHalfScreenWidth) - 1.0f;
+						positions[vertexOffset*18+16] = positions[vertexOffset*18+13] = -(((it.Y + it.H) * oneOverHalfScreenHeight) - 1.0f);
+						positions[vertexOffset*18+17] = positions[vertexOffset*18+14] = it.Z * zScale;
 						//uvs
-						uvs[vertexOffset*12+8] = uvs[vertexOffset*12+10] = (float)((it.U + it.UW) * uScale);
-						uvs[vertexOffset*12+9] = uvs[vertexOffset*12+11] = (float)((it.V + it.VH) * vScale);
+						uvs[vertexOffset*12+8] = uvs[vertexOffset*12+10] = (it.U + it.UW) * uScale;
+						uvs[vertexOffset*12+9] = uvs[vertexOffset*12+11] = (it.V + it.VH) * vScale;
 						
 						vertexOffset++;
 					}

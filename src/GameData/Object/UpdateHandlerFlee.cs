@@ -17,7 +17,7 @@ namespace PSSRockBoshers.GameData.Object {
 
 			// No parent object, choose a random direction to move
 			if(null == roInsts){
-				roomObjInst.updateHandlerMovementDirection = Direction.getDirFromIndex((int)RandomNumber.GetRandomInt() % 8);
+				roomObjInst.updateHandlerMovementDirection = Direction.getDirFromIndex(RandomNumber.GetRandomInt() % 8);
 
 			// Otherwise work out a direction away from parent
 			} else {

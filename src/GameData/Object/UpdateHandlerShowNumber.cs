@@ -47,11 +47,11 @@ namespace PSSRockBoshers.GameData.Object
 			}			
 			else if (dataNameHash == GameState.gamestategamesfxvolumeStringHashCode)
 			{
-				toDisplay = (int) GameState.getInstance().getSFXVolume();
+				toDisplay = GameState.getInstance().getSFXVolume();
 			}
 			else if (dataNameHash == GameState.gamestategamemusicvolumeStringHashCode)
 			{
-				toDisplay = (int) GameState.getInstance().getMusicVolume();
+				toDisplay = GameState.getInstance().getMusicVolume();
 			}
 			else if (dataNameHash == GameState.gamestategamerocketammoStringHashCode)
 			{
