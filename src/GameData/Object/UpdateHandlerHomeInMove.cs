@@ -60,7 +60,7 @@ namespace PSSRockBoshers.GameData.Object
             {
                 List<RoomObjectInstance> aheadObjList;
 
-                Direction.Directions moveDir = (Direction.Directions)0;
+                Direction.Directions moveDir = Direction.Directions.None;
 
                 if (0 == roomObjInst.updateHandlerPath.Count)
                 {
@@ -176,13 +176,13 @@ namespace PSSRockBoshers.GameData.Object
                     }
                 }
 
-                if ((Direction.Directions)0 != moveDir)
+                if (Direction.Directions.None != moveDir)
                 {
                     roomObjInst.updateHandlerMovementDirection = moveDir;
                 }
 
                 // Make sure the instance is always looking in the direction it is going.
-                if ((Direction.Directions)0 != moveDir)
+                if (Direction.Directions.None != moveDir)
                 {
                     roomObjInst.Face = moveDir;
                 }
@@ -267,7 +267,7 @@ namespace PSSRockBoshers.GameData.Object
 
             numFrames = roomObjInst.ObjectInst.CurrentStateInst.SpriteDefInst.MaxFrames / numDirs;
 
-            if ((Direction.Directions)0 != moveDir)
+            if (Direction.Directions.None != moveDir)
             {
                 roomObjInst.updateHandlerSpriteAnimTime += deltaTime;
 

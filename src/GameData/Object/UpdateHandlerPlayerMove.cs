@@ -25,7 +25,7 @@ namespace PSSRockBoshers.GameData.Object
 
             int destX = roomObjInst.X;
             int destY = roomObjInst.Y;
-            Direction.Directions moveDir = 0;
+            Direction.Directions moveDir = Direction.Directions.None;
             float speed = 1.0f;
 
             speed *= 30.0f * deltaTime;
@@ -135,7 +135,7 @@ namespace PSSRockBoshers.GameData.Object
             roomObjInst.updateHandlerResidualSpeed = speed;
 
             bool fire = false;
-            Direction.Directions fireDir = 0;
+            Direction.Directions fireDir = Direction.Directions.None;
 
             if ((int)GameState.EInputFlags.eInputFlagStrafeLeft == (GameState.getInstance().Input & (int)GameState.EInputFlags.eInputFlagStrafeLeft))
             {
@@ -303,7 +303,7 @@ namespace PSSRockBoshers.GameData.Object
 
             int numFrames = roomObjInst.ObjectInst.CurrentStateInst.SpriteDefInst.MaxFrames / numDirs;
 
-            if ((Direction.Directions)0 != moveDir)
+            if (Direction.Directions.None != moveDir)
             {
                 ++roomObjInst.updateHandlerFrameNumber;
 
@@ -313,11 +313,11 @@ namespace PSSRockBoshers.GameData.Object
                 }
             }
 
-            if ((Direction.Directions)0 != fireDir)
+            if (Direction.Directions.None != fireDir)
             {
                 moveDir = fireDir;
             }
-            if ((Direction.Directions)0 != moveDir)
+            if (Direction.Directions.None != moveDir)
             {
                 roomObjInst.Face = moveDir;
             }
