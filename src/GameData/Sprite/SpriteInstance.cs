@@ -209,10 +209,10 @@ namespace PSSRockBoshers.GameData.Sprite
             }
         }
 
-        public void getCollisionRect( int m_X, int m_Y, ref int x1, ref int y1, ref int w1, ref int h1 )
+        public void getCollisionRect( int x, int y, ref int x1, ref int y1, ref int w1, ref int h1 )
         {
-            x1 = m_X;
-            y1 = m_Y;
+            x1 = x;
+            y1 = y;
             w1 = m_SpriteDefinition.FrameWidth;
             h1 = m_SpriteDefinition.FrameHeight;
 
