@@ -104,7 +104,7 @@ namespace PSSRockBoshers
 			
 			startTape = TextureLoader.Load("start_tape.png");
 
-			Thread loadThread = new Thread(ThreadProc1);
+			Thread loadThread = new Thread(LoadGameData);
 			loadThread.Priority = ThreadPriority.Highest;
 			loadThread.Start ();
 
@@ -408,7 +408,7 @@ namespace PSSRockBoshers
 
 		private static volatile int loadStage = 0;
 
-		public static void ThreadProc1()
+		public static void LoadGameData()
 		{
 			// The other asset systems will throw an exception if you try to access the elements
 			// in the game xml before this has finished loading.
