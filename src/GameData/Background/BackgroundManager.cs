@@ -23,8 +23,7 @@ namespace PSSRockBoshers.GameData.Background
 
         public override IGEItemDefinition createItemDefinition()
         {
-            BackgroundDefinition bgDef = new BackgroundDefinition();
-            return bgDef;
+            return new BackgroundDefinition();
         }
     }
 }

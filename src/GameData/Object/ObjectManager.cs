@@ -20,8 +20,7 @@ namespace PSSRockBoshers.GameData.Object
 
         public override IGEItemDefinition createItemDefinition()
         {
-            ObjectDefinition objDef = new ObjectDefinition();
-            return objDef;
+            return new ObjectDefinition();
         }
     }
 }

@@ -50,8 +50,7 @@ namespace PSSRockBoshers.GameData.Room
 		
 		public override IGEItemDefinition createItemDefinition ()
 		{
-			RoomDefinition roomDef = new RoomDefinition();
-			return (roomDef);
+			return new RoomDefinition();
 		}
 		
 		public void initialiseGlobalObjects()

@@ -20,8 +20,7 @@ namespace PSSRockBoshers.GameData.Sound
 
         public override IGEItemDefinition createItemDefinition()
         {
-            SoundDefinition soundDef = new SoundDefinition();
-            return soundDef;
+            return new SoundDefinition();
         }
 
         public void stopAllLoopingSounds()

@@ -28,8 +28,7 @@ namespace PSSRockBoshers.GameData.Sprite
 
         public override IGEItemDefinition createItemDefinition()
         {
-            SpriteDefinition spriteDefinition = new SpriteDefinition();
-            return( spriteDefinition );
+            return new SpriteDefinition();
         }
     }
 }
