@@ -142,8 +142,8 @@ namespace PSSRockBoshers.GameData
 			numVerts = 0;
 			if(numKeysInUse > 0 )
 			{
-				float screenWidth = (float)m_GraphicsDevice.GetFrameBuffer().Width;
-				float screenHeight = (float)m_GraphicsDevice.GetFrameBuffer().Height;
+				float screenWidth = m_GraphicsDevice.GetFrameBuffer().Width;
+				float screenHeight = m_GraphicsDevice.GetFrameBuffer().Height;
 				float halfScreenWidth = screenWidth / 2.0f;
 				float halfScreenHeight = screenHeight / 2.0f;
 				
@@ -157,8 +157,8 @@ namespace PSSRockBoshers.GameData
 					List<RendererItem> items = itemLists[i];
 					int numVertsForPrim = items.Count * 6;
 					int vertexOffset = 0;
-					float texWidth = (float)items[0].Image.Width;
-					float texHeight = (float)items[0].Image.Height;
+					float texWidth = items[0].Image.Width;
+					float texHeight = items[0].Image.Height;
 					float uScale = 1.0f/texWidth;
 					float vScale = 1.0f/texHeight;
 					foreach( RendererItem it in items )

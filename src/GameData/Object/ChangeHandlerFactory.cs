@@ -800,139 +800,139 @@ namespace PSSRockBoshers.GameData.Object
 		///////////////////////////////////////////////////////////////////////////////////////////////////////////
 
 		public 
-		static Int32 changehandlerfactorystateStringHashCode = ((object)"State").GetHashCode();
+		static Int32 changehandlerfactorystateStringHashCode = "State".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactoryupdatedataregister1StringHashCode = ((object)"Update Data Register 1").GetHashCode();
+		static Int32 changehandlerfactoryupdatedataregister1StringHashCode = "Update Data Register 1".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactoryupdatedataregister2StringHashCode = ((object)"Update Data Register 2").GetHashCode();
+		static Int32 changehandlerfactoryupdatedataregister2StringHashCode = "Update Data Register 2".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactoryupdatedataregister3StringHashCode = ((object)"Update Data Register 3").GetHashCode();
+		static Int32 changehandlerfactoryupdatedataregister3StringHashCode = "Update Data Register 3".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactoryupdatedataregister4StringHashCode = ((object)"Update Data Register 4").GetHashCode();
+		static Int32 changehandlerfactoryupdatedataregister4StringHashCode = "Update Data Register 4".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactoryupdatedataregister5StringHashCode = ((object)"Update Data Register 5").GetHashCode();
+		static Int32 changehandlerfactoryupdatedataregister5StringHashCode = "Update Data Register 5".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactoryupdatedataregister6StringHashCode = ((object)"Update Data Register 6").GetHashCode();
+		static Int32 changehandlerfactoryupdatedataregister6StringHashCode = "Update Data Register 6".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactoryupdatedataregister7StringHashCode = ((object)"Update Data Register 7").GetHashCode();
+		static Int32 changehandlerfactoryupdatedataregister7StringHashCode = "Update Data Register 7".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactoryupdatedataregister8StringHashCode = ((object)"Update Data Register 8").GetHashCode();
+		static Int32 changehandlerfactoryupdatedataregister8StringHashCode = "Update Data Register 8".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactoryupdatedataregister9StringHashCode = ((object)"Update Data Register 9").GetHashCode();
+		static Int32 changehandlerfactoryupdatedataregister9StringHashCode = "Update Data Register 9".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactoryupdatedataregister10StringHashCode = ((object)"Update Data Register 10").GetHashCode();
+		static Int32 changehandlerfactoryupdatedataregister10StringHashCode = "Update Data Register 10".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorycreateStringHashCode = ((object)"Create").GetHashCode();
+		static Int32 changehandlerfactorycreateStringHashCode = "Create".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorydestroyStringHashCode = ((object)"Destroy").GetHashCode();
+		static Int32 changehandlerfactorydestroyStringHashCode = "Destroy".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorystarttimerStringHashCode = ((object)"StartTimer").GetHashCode();
+		static Int32 changehandlerfactorystarttimerStringHashCode = "StartTimer".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorystoptimerStringHashCode = ((object)"StopTimer").GetHashCode();
+		static Int32 changehandlerfactorystoptimerStringHashCode = "StopTimer".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactoryresumetimerStringHashCode = ((object)"ResumeTimer").GetHashCode();
+		static Int32 changehandlerfactoryresumetimerStringHashCode = "ResumeTimer".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactoryfacedirectionStringHashCode = ((object)"Face Direction").GetHashCode();
+		static Int32 changehandlerfactoryfacedirectionStringHashCode = "Face Direction".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorysetpausedStringHashCode = ((object)"SetPaused").GetHashCode();
+		static Int32 changehandlerfactorysetpausedStringHashCode = "SetPaused".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorysetvisibleStringHashCode = ((object)"SetVisible").GetHashCode();
+		static Int32 changehandlerfactorysetvisibleStringHashCode = "SetVisible".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorysetlevelcompleteStringHashCode = ((object)"SetLevelComplete").GetHashCode();
+		static Int32 changehandlerfactorysetlevelcompleteStringHashCode = "SetLevelComplete".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorysetgameoverStringHashCode = ((object)"SetGameOver").GetHashCode();
+		static Int32 changehandlerfactorysetgameoverStringHashCode = "SetGameOver".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorysetgamecompleteStringHashCode = ((object)"SetGameComplete").GetHashCode();
+		static Int32 changehandlerfactorysetgamecompleteStringHashCode = "SetGameComplete".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorysetgamemodeStringHashCode = ((object)"SetGameMode").GetHashCode();
+		static Int32 changehandlerfactorysetgamemodeStringHashCode = "SetGameMode".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorysetnextroomStringHashCode = ((object)"SetNextRoom").GetHashCode();
+		static Int32 changehandlerfactorysetnextroomStringHashCode = "SetNextRoom".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorypushnextroomStringHashCode = ((object)"PushNextRoom").GetHashCode();
+		static Int32 changehandlerfactorypushnextroomStringHashCode = "PushNextRoom".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorypoplastroomStringHashCode = ((object)"PopLastRoom").GetHashCode();
+		static Int32 changehandlerfactorypoplastroomStringHashCode = "PopLastRoom".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactoryclearlastroomsStringHashCode = ((object)"ClearLastRooms").GetHashCode();
+		static Int32 changehandlerfactoryclearlastroomsStringHashCode = "ClearLastRooms".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorysetpositionStringHashCode = ((object)"SetPosition").GetHashCode();
+		static Int32 changehandlerfactorysetpositionStringHashCode = "SetPosition".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactoryresettopreviouspositionStringHashCode = ((object)"ResetToPreviousPosition").GetHashCode();
+		static Int32 changehandlerfactoryresettopreviouspositionStringHashCode = "ResetToPreviousPosition".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorysettargetpositionStringHashCode = ((object)"SetTargetPosition").GetHashCode();
+		static Int32 changehandlerfactorysettargetpositionStringHashCode = "SetTargetPosition".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorysetfacetotargetStringHashCode = ((object)"SetFaceToTarget").GetHashCode();
+		static Int32 changehandlerfactorysetfacetotargetStringHashCode = "SetFaceToTarget".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorysetanimationspeedStringHashCode = ((object)"SetAnimationSpeed").GetHashCode();
+		static Int32 changehandlerfactorysetanimationspeedStringHashCode = "SetAnimationSpeed".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorydeletesavegameStringHashCode = ((object)"DeleteSaveGame").GetHashCode();
+		static Int32 changehandlerfactorydeletesavegameStringHashCode = "DeleteSaveGame".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactoryloadsavegameStringHashCode = ((object)"LoadSaveGame").GetHashCode();
+		static Int32 changehandlerfactoryloadsavegameStringHashCode = "LoadSaveGame".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorysavesavegameStringHashCode = ((object)"SaveSaveGame").GetHashCode();
+		static Int32 changehandlerfactorysavesavegameStringHashCode = "SaveSaveGame".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactoryquitappStringHashCode = ((object)"QuitApp").GetHashCode();
+		static Int32 changehandlerfactoryquitappStringHashCode = "QuitApp".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactoryplaymusicStringHashCode = ((object)"PlayMusic").GetHashCode();
+		static Int32 changehandlerfactoryplaymusicStringHashCode = "PlayMusic".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorystopmusicStringHashCode = ((object)"StopMusic").GetHashCode();
+		static Int32 changehandlerfactorystopmusicStringHashCode = "StopMusic".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorypausemusicStringHashCode = ((object)"PauseMusic").GetHashCode();
+		static Int32 changehandlerfactorypausemusicStringHashCode = "PauseMusic".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactoryresumemusicStringHashCode = ((object)"ResumeMusic").GetHashCode();
+		static Int32 changehandlerfactoryresumemusicStringHashCode = "ResumeMusic".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorysetlevelglobalStringHashCode = ((object)"SetLevelGlobal").GetHashCode();
+		static Int32 changehandlerfactorysetlevelglobalStringHashCode = "SetLevelGlobal".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorysetgameglobalStringHashCode = ((object)"SetGameGlobal").GetHashCode();
+		static Int32 changehandlerfactorysetgameglobalStringHashCode = "SetGameGlobal".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorysetbestleveltimeifbetterStringHashCode = ((object)"SetBestLevelTimeIfBetter").GetHashCode();
+		static Int32 changehandlerfactorysetbestleveltimeifbetterStringHashCode = "SetBestLevelTimeIfBetter".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactoryforcespriteframeStringHashCode = ((object)"ForceSpriteFrame").GetHashCode();
+		static Int32 changehandlerfactoryforcespriteframeStringHashCode = "ForceSpriteFrame".GetHashCode();
 
 		public 
-		static Int32 changehandlerfactorystopallloopingsoundsStringHashCode = ((object)"StopAllLoopingSounds").GetHashCode();
+		static Int32 changehandlerfactorystopallloopingsoundsStringHashCode = "StopAllLoopingSounds".GetHashCode();
 
 		public
 		static Dictionary<Int32, IChangeHandler> changeHandlersList = new Dictionary<Int32, IChangeHandler>();

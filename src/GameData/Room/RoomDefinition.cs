@@ -84,7 +84,7 @@ namespace PSSRockBoshers.GameData.Room
                     RoomObjectDefinition roomObjDef = new RoomObjectDefinition();
                     XElement roomObj = objectsNode.Elements().ElementAt(i);
                     roomObjDef.deserialise(roomObj);
-                    m_ObjectList.Add(roomObjDef as RoomObjectDefinition);
+                    m_ObjectList.Add(roomObjDef);
                 }
             }
         }
