@@ -33,6 +33,16 @@ public class RoomTests
 	}
 
 	[Fact]
+	public void ARoomNothingDefinesLeavesNoRoom()
+	{
+		start(obj("Door", state("Shut", ev("NavigateRight", change("SetNextRoom", "Nowhere")))), room("A", at("Door", 0, 0)));
+		int free = RoomInstance.getNumFreeObjects();
+		frame("Right");
+		frames(2);
+		Assert.Equal(new object[] { null, free + 1 }, new object[] { find("Door"), RoomInstance.getNumFreeObjects() });
+	}
+
+	[Fact]
 	public void PushedRoomsArePoppedInTurnUntilCleared()
 	{
 		string door = obj("Door", state("Shut", ev("NavigateRight", change("PushNextRoom", "B"))));

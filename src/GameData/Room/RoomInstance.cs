@@ -383,6 +383,7 @@ namespace PSSRockBoshers.GameData.Room
 			{
 				if(nameHash == keys[i])
 				{
+					Profiler.endProfilingStage(Profiler.Stages.eRoomInstance_GetRoomObjectInstanceByName);
 					return (itemLists[i]);
 				}
 			}

@@ -79,6 +79,7 @@ namespace PSSRockBoshers.GameData.Room
 			if(null != m_RoomInstance)
 			{
 				m_RoomInstance.deinitialise();
+				m_RoomInstance = null;
 			}
 			
 			// validate free lists
