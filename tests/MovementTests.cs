@@ -71,6 +71,17 @@ public class MovementTests
 	}
 
 	[Fact]
+	public void HomingWalksOnlyWhileItMoves()
+	{
+		// register 2 counts the ends of the two-frame walk at 5 a second: the stalker has nothing to home in on
+		string walker = state("Hunt", ev("Animation End", inc("2")), "updatefunction=\"HomeIn\" updatedata1=\"Prey\"", "enemy");
+		start(obj("Hunter", walker, "data4=\"1\"") + obj("Stalker", walker.Replace("Prey", "Ghost"), "data4=\"1\"") + obj("Prey", state("Hide", "")),
+			room("Field", at("Hunter", 0, 0) + at("Stalker", 0, 200) + at("Prey", 304, 0)));
+		frames(30);
+		Assert.Equal(new float[] { 2, 0 }, new float[] { data("Hunter", 2), data("Stalker", 2) });
+	}
+
+	[Fact]
 	public void ConveyorsCarryOnlyObjectsWithRegisterNineSet()
 	{
 		start(obj("Belt", state("Run", "", "updatefunction=\"Conveyor\" updatedata1=\"2\" updatedata2=\"1\"", "menu_start"))
@@ -87,6 +98,22 @@ public class MovementTests
 			room("Barn", at("Cat", 50, 50) + at("Mouse", 100, 100)));
 		frames(10);
 		Assert.Equal(new int[] { 111, 111 }, new int[] { find("Mouse").X, find("Mouse").Y });
+	}
+
+	[Fact]
+	public void TargetsWhoseLastInstanceIsGoneAreNotFacedOrFled()
+	{
+		// the cat leaves the room on the first frames; then the mouse turns to it, keeping its facing, and flees it any way
+		start(obj("Mouse", state("Sit", ev("NavigateLeft", change("Face Direction", "2") + change("SetFaceToTarget", "Cat")) + ev("NavigateRight", change("State", "Run")))
+				+ state("Run", "", "updatefunction=\"Flee\" updatedata1=\"Cat\"", "enemy"), "data4=\"1\"")
+				+ obj("Cat", state("Sit", ev("Bogus", change("Destroy"), "singleshot=\"true\""))),
+			room("Barn", at("Cat", 50, 50) + at("Mouse", 100, 100)));
+		frames(2);
+		frame("Left");
+		Assert.Equal(new object[] { Direction.Directions.Right, null }, new object[] { find("Mouse").Face, find("Cat") });
+		frame("Right");
+		frames(10);
+		Assert.NotEqual(new int[] { 100, 100 }, new int[] { find("Mouse").X, find("Mouse").Y });
 	}
 
 	[Fact]
@@ -115,6 +142,30 @@ public class MovementTests
 			room("Box", at("Drone", 20, 200) + at("Bouncer", 100, 100) + at("Beacon", 199, 199) + at("Side", 120, 104) + at("Floor", 104, 120)));
 		frames(9);
 		Assert.Equal(new float[] { 19, 199, 104, 104, 1 }, new float[] { find("Drone").X, find("Drone").Y, find("Bouncer").X, find("Bouncer").Y, data("Bouncer", 7) });
+	}
+
+	[Fact]
+	public void MoveToTargetGoesOnAtItsSpeedAfterAFloorReflects()
+	{
+		// a pixel a frame down to the floor, which it meets at 24 on the 26th frame; it turns back up at once, for 5 frames
+		string mover = state("Fly", ev("On Creation", change("SetTargetPosition", "0", "0", "Beacon")), "updatefunction=\"MoveToTarget\"");
+		start(obj("Bouncer", mover, "inflictdamageas=\"1\" data4=\"1\" data7=\"1\"") + obj("Beacon", state("Glow", ""))
+				+ obj("Floor", state("Hard", "", "collidable=\"true\" reflect=\"1\" reflectud=\"true\"")),
+			room("Well", at("Bouncer", 0, 0) + at("Beacon", 0, 199) + at("Floor", 0, 40)));
+		frames(30);
+		Assert.Equal(new float[] { 0, 24 - 5, 0 }, new float[] { find("Bouncer").X, find("Bouncer").Y, data("Bouncer", 7) });
+	}
+
+	[Fact]
+	public void SetTargetPositionScattersWithinTheGivenRange()
+	{
+		start(obj("Drone", state("Aim", ev("Bogus", change("SetTargetPosition", "0", "1", "Beacon")))) + obj("Beacon", state("Glow", "")),
+			room("Sky", at("Drone", 0, 0) + at("Beacon", 50, 60)));
+		for (int i = 0; i < 60; i++)
+		{
+			frame();
+			Assert.InRange(find("Drone").TargetY, 59, 61);
+		}
 	}
 
 	[Fact]

@@ -11,7 +11,7 @@ namespace PSSRockBoshers.GameData.Object
 			// get the target instance using the hash given
 			List<RoomObjectInstance> targetList = RoomManager.getInstance().getRoomObjectInstanceByNameHash( objChangeInst.ObjChangeDef.Value1StringHash );
 
-			if( null != targetList )
+			if( null != targetList && targetList.Count > 0 )
 			{
 				float upX = 0;
 				float upY = -50;

@@ -20,7 +20,7 @@ namespace PSSRockBoshers.GameData.Object
 				
 				int offsetY = objChangeInst.ObjChangeDef.Value2Int;
 				if(offsetY > 0)
-					offsetY = -offsetY + (RandomNumber.GetRandomInt() % (offsetY*2+1+1));
+					offsetY = -offsetY + (RandomNumber.GetRandomInt() % (offsetY*2+1));
 				
 				roomObjInst.TargetX = targetObj.X + offsetX;
 				roomObjInst.TargetY = targetObj.Y + offsetY;

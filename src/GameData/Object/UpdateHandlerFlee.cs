@@ -16,7 +16,7 @@ namespace PSSRockBoshers.GameData.Object {
 			List<Room.RoomObjectInstance> roInsts = Room.RoomManager.getInstance().getRoomObjectInstanceByNameHash(roomObjInst.ObjectInst.CurrentStateInst.ObjStateDef.UpdateData1Hash);
 
 			// No parent object, choose a random direction to move
-			if(null == roInsts){
+			if(null == roInsts || 0 == roInsts.Count){
 				roomObjInst.updateHandlerMovementDirection = Direction.getDirFromIndex(RandomNumber.GetRandomInt() % 8);
 
 			// Otherwise work out a direction away from parent

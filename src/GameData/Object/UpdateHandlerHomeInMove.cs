@@ -48,6 +48,8 @@ namespace PSSRockBoshers.GameData.Object
         {
             Profiler.startProfilingStage(Profiler.Stages.eUpdateHandlerHomeInMove);
 
+            int startX = roomObjInst.X;
+            int startY = roomObjInst.Y;
             int destX = roomObjInst.X;
             int destY = roomObjInst.Y;
             float speed = roomObjInst.updateHandlerSpeed;
@@ -55,6 +57,7 @@ namespace PSSRockBoshers.GameData.Object
 
             speed *= 30.0f * deltaTime;
             speed += roomObjInst.updateHandlerResidualSpeed;
+            bool stepping = speed >= 1.0f;
 
             while (speed >= 1.0f)
             {
@@ -247,6 +250,12 @@ namespace PSSRockBoshers.GameData.Object
 
             RoomManager.getInstance().RoomInstance.addToQuadTree(roomObjInst);  // Necessary if the position of the RoomObjectInstance changed.
 
+            // An instance that steps and stays where it was stands still, and its walk animation stops until it moves again.
+            if (stepping && roomObjInst.X == startX && roomObjInst.Y == startY)
+            {
+                roomObjInst.updateHandlerMovementDirection = Direction.Directions.None;
+            }
+
             animate(roomObjInst, roomObjInst.updateHandlerMovementDirection, deltaTime);
 
             roomObjInst.updateHandlerResidualSpeed = speed;
@@ -288,7 +297,7 @@ namespace PSSRockBoshers.GameData.Object
             }
 
             int numIncrements = 8 / numDirs;
-            int dirIndex = Direction.getDirAsIndex(moveDir) / numIncrements;
+            int dirIndex = Direction.getDirAsIndex(roomObjInst.Face) / numIncrements;
             int animIndex = (dirIndex * numFrames);
             roomObjInst.ObjectInst.CurrentStateInst.SpriteDefInst.SpriteFrame(0, animIndex + roomObjInst.updateHandlerFrameNumber);
         }

@@ -78,6 +78,7 @@ namespace PSSRockBoshers.GameData.Object
 						if(handleReflection(roomObjInst))
 						{
 							moveSpeed = 0.0f;
+							break;
 						}
 						else
 						{
