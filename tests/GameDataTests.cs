@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using PSSRockBoshers.GameData;
 using PSSRockBoshers.GameData.Object;
 using PSSRockBoshers.GameData.Room;
@@ -45,6 +46,27 @@ public class GameDataTests
 		RoomDefinition cave = RoomManager.getInstance().getItemForNameHash(hash("cave")) as RoomDefinition;
 		Assert.Equal(new object[] { true, 320, "level_bg.png", bat, 16, 32 }, new object[] { cave.ShowBackground, cave.BackgroundWidth, cave.Thumb.FileName, cave.ObjectList[0].ObjectDef, cave.ObjectList[0].X, cave.ObjectList[0].Y });
 		Assert.Null((RoomManager.getInstance().getItemForNameHash(hash("porch")) as RoomDefinition).Thumb);
+	}
+
+	[Fact]
+	public void FractionsReadTheSameWhereTheLocaleWritesADecimalComma()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			// the belt carries the crate half a pixel a frame
+			start(obj("Belt", state("Run", "", "updatefunction=\"Conveyor\" updatedata1=\"2\" updatedata2=\"0.5\"", "menu_start"))
+					+ obj("Crate", state("Sit", ev("DistanceLessThan", change("Update Data Register 2", "0.5"), "data1=\"Belt\" data2=\"1.5\"")), "data9=\"1\" data10=\"2.5\""),
+				room("Mill", at("Belt", 100, 100) + at("Crate", 104, 100)));
+			frames(10);
+			ObjectEventDefinition near = (ObjectManager.getInstance().getItemForNameHash(hash("crate")) as ObjectDefinition).getState(hash("sit")).EventList[0];
+			Assert.Equal(new float[] { 109, 2.5f, 1.5f, 0.5f }, new float[] { find("Crate").X, data("Crate", 10), near.Data2Float, near.ChangeList[0].Value1Float });
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml.Linq;
 
 namespace PSSRockBoshers.GameData.Object
@@ -110,7 +111,7 @@ namespace PSSRockBoshers.GameData.Object
 				m_Value1 = node.Attribute("value1").Value;
 				m_Value1Hash = m_Value1.ToLower().GetHashCode();
 				int.TryParse( m_Value1, out m_Value1Int );
-				float.TryParse( m_Value1, out m_Value1Float );
+				float.TryParse( m_Value1, CultureInfo.InvariantCulture, out m_Value1Float );
 			}
 			
 			if(null != node.Attribute("value2") )
@@ -118,7 +119,7 @@ namespace PSSRockBoshers.GameData.Object
 				m_Value2 = node.Attribute("value2").Value;
 				m_Value2Hash = m_Value2.ToLower().GetHashCode();
 				int.TryParse( m_Value2, out m_Value2Int );
-				float.TryParse( m_Value2, out m_Value2Float );
+				float.TryParse( m_Value2, CultureInfo.InvariantCulture, out m_Value2Float );
 			}
 			
 			if(null != node.Attribute("inc") )

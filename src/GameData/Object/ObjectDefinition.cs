@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Linq;
 
 namespace PSSRockBoshers.GameData.Object
@@ -48,7 +49,7 @@ namespace PSSRockBoshers.GameData.Object
             m_InitialStateHash = readString(node, "initialstate", "").ToLower().GetHashCode();
             for (int i = 0; i < kNumDataRegisters; i++)
             {
-                m_Data[i] = float.Parse(readString(node, "data" + (i + 1), "0"));
+                m_Data[i] = float.Parse(readString(node, "data" + (i + 1), "0"), CultureInfo.InvariantCulture);
             }
             m_StateList = readList<ObjectStateDefinition>(node, "states");
         }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Linq;
 
 using PSSRockBoshers.GameData.Sound;
@@ -57,7 +58,7 @@ namespace PSSRockBoshers.GameData.Object
             m_Data2 = readString(node, "data2", "");
             m_Data2Hash = m_Data2.ToLower().GetHashCode();
             int.TryParse(m_Data2, out m_Data2Int);
-            float.TryParse(m_Data2, out m_Data2Float);
+            float.TryParse(m_Data2, CultureInfo.InvariantCulture, out m_Data2Float);
 
             // The sound manager is read first, so the sound is already registered
             m_SoundDef = SoundManager.getInstance().getItemForNameHash(readString(node, "sound", "").ToLower().GetHashCode()) as SoundDefinition;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace PSSRockBoshers.GameData.Object {
 	public class UpdateHandlerConveyor : IUpdateHandler {
@@ -10,7 +11,7 @@ namespace PSSRockBoshers.GameData.Object {
 			roomObjInst.updateHandlerMovementDirection = Direction.getDirFromIndex(dirIndex);
 
 			float speed;
-			float.TryParse(roomObjInst.ObjectInst.CurrentStateInst.ObjStateDef.UpdateData2, out speed);
+			float.TryParse(roomObjInst.ObjectInst.CurrentStateInst.ObjStateDef.UpdateData2, CultureInfo.InvariantCulture, out speed);
 			roomObjInst.updateHandlerSpeed = speed;
 		}
 
