@@ -60,7 +60,7 @@ public class PathFinder
     private bool[][] m_RoomInUse = null;
     private static PathFinder m_PathFinderInstance = null;
     
-    private List<RouteNode> m_Path = null;
+    private List<RouteNode> m_Path = new List<RouteNode>();
 
     private PathFinder()
     {
