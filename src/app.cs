@@ -293,6 +293,14 @@ namespace PSSRockBoshers
 			if (null != load06Player)
 				load06Player.Stop();
 
+			// The loader is done with its sounds and pictures
+			IDisposable[] loaderResources = { load01Player, load01, load02Player, load02, load03Player, load03, load04Player, load04, load05Player, load05, load06Player, load06,
+				startTape, startBlink, noiseUpSmooth01, program, noiseJig01, slatReveal, loadTitle, loadTitleTime, downSmooth, skipLoad };
+			foreach (IDisposable loaderResource in loaderResources)
+			{
+				if (null != loaderResource)
+					loaderResource.Dispose();
+			}
 
 			m_Borders.Add(TextureLoader.Load("xnaborder_720L.png"));
 			m_Borders.Add(TextureLoader.Load("xnaborder_720R.png"));
